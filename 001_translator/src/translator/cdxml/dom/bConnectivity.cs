@@ -1,0 +1,20 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Xml.Serialization;
+
+namespace translator.cdxml.dom
+{
+    [Serializable]
+    [GeneratedCode ("xsd", "2.0.50727.42")]
+    [XmlType (AnonymousType = true, Namespace = "http://tempuri.org/CDXML")]
+    public enum bConnectivity
+    {
+        Linear,
+
+        Bridged,
+
+        Staggered,
+
+        Unspecified,
+    }
+}

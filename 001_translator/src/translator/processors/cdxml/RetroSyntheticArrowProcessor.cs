@@ -1,0 +1,11 @@
+namespace translator.processors.cdxml {
+    /// <summary>
+    /// Holds no behaviour beyond its default constructor.
+    /// </summary>
+    public class RetroSyntheticArrowProcessor {
+
+        public RetroSyntheticArrowProcessor()
+            : base() {
+        }
+    }
+}

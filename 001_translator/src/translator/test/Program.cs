@@ -1,0 +1,70 @@
+using System;
+using System.Text;
+using translator.processors;
+using translator.domains;
+using svgrenderer;
+
+namespace translator.test
+{
+    /// <summary>
+    /// Example of using SVG Renderer to convert CDXML file to SVG equivalent.
+    /// Conversion process is done by Translation Engine.
+    /// </summary>
+    public class Program
+    {
+		private static string USER_HOME = "USERPROFILE";
+		
+		private static string ARG_CONFIGURATION = "-c";
+        private static string ARG_DTD = "-d";
+        private static string ARG_SOURCE = "-s";
+
+        private static string FILE_CONFIGURATION = "configuration.xml";
+        private static string FILE_DTD = "CDXML.dtd";
+        private static string SOURCE = "CDXML";
+
+        /// <summary>
+        /// Perform conversion using Translation Engine DOM parser.
+        /// In this case Domain is represented by CDXML.
+        /// </summary>
+        /// <param name="args"></param>
+        static void Main(string[] args)
+        {
+            String userHome = null;
+            String configurationFilePath = null;
+            String dtdFilePath = null;
+            String source = null;
+			
+            userHome = Environment.GetEnvironmentVariable(USER_HOME);
+
+			configurationFilePath = "c:\\examples" + "\\" + FILE_CONFIGURATION;
+
+            // These variables are set for this process only, and must be set before any conversion
+            // so the engine reads the XML domain configuration.
+            Environment.SetEnvironmentVariable("translator.domain.DomainConfiguration", typeof(XMLDomainConfiguration).FullName);
+			Environment.SetEnvironmentVariable("file.configuration.path", configurationFilePath);
+
+            // SVG conversion
+			string dirPath = "C:\\example\\examples\\text\\tnrgrek.cdxml";
+			CDXMLConverter converter = new CDXMLConverter();
+			// The extension check is case-sensitive for these two spellings only; any other path
+			// is treated as a directory.
+			if (dirPath.EndsWith(".cdxml") || dirPath.EndsWith(".CDXML"))
+			{
+				converter.Convert(dirPath);
+			}
+			else
+			{
+				// Searches the whole tree, so every .cdxml file under the directory is converted,
+				// in the order the file system returns.
+				string[] realPaths = System.IO.Directory.GetFiles(dirPath, "*.cdxml", System.IO.SearchOption.AllDirectories);
+				for (int i = 0; i < realPaths.Length; i++)
+				{
+					converter.Convert(realPaths[i]);
+				}
+			}
+
+			// Keeps the console window open until a key is pressed.
+			Console.ReadKey();
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using translator.utils;
+using translator.graphics;
+
+namespace translator.graphics.shapes
+{
+	/// <summary>
+    /// Describes the shape and the points of a CubicCurve.
+    /// Refer to the Translator_SE DD for details.
+    /// </summary>
+	public class CubicCurve : QuadraticCurve
+	{
+		#region Constructors
+
+		public CubicCurve()
+		{
+		}
+
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Gets or sets the control point representing the end point.
+		/// </summary>
+		public Point ControlPoint2
+		{
+			// The second control point is stored in the END_HANDLE slot of the shape's points.
+			get
+			{
+				return GetPoint(END_HANDLE);
+			}
+			set
+			{
+				AddPoint(value, END_HANDLE);
+			}
+		}
+		#endregion
+	}
+}

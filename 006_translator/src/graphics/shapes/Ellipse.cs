@@ -1,0 +1,74 @@
+using translator.cddom.properties;
+using translator.utils;
+
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace translator.graphics.shapes
+{
+    /// <summary>
+    /// Ellipse whose center is stored as point 0 of the shared point list; the radii and rotation
+    /// are held separately.
+    /// </summary>
+    public class Ellipse: Shape
+    {
+        double myRadiusX;
+        double myRadiusY;
+        double myRotationAngle;
+        
+        public Ellipse()
+            :
+            base()
+        {
+        }
+
+        /// <summary>
+        /// Bounds come from a GDI+ path so that the rotation is taken into account, then widened by
+        /// the stroke width on every side.
+        /// </summary>
+        public override BoundingBox GetBoundingBox()
+        {
+            GraphicsPath myPath = new GraphicsPath(FillMode.Winding);
+            PointF point = new PointF((float)Center.X, (float)Center.Y);
+            // The center point is passed as the rectangle's top-left corner, so the traced ellipse
+            // spans from Center to Center plus twice each radius.
+            myPath.AddEllipse(new RectangleF(point, new SizeF((float)myRadiusX * 2,(float)myRadiusY * 2)));
+
+            Matrix myMatrix = new Matrix();
+            // Matrix.Rotate takes degrees, yet the angle is converted to radians before it is
+            // passed in.
+            double rotationAngle = GeometricOperations.DegreesToRadians(myRotationAngle);
+            myMatrix.Rotate((float)rotationAngle);
+            myPath.Transform(myMatrix);
+
+            RectangleF myBounds = myPath.GetBounds();
+            // Example: path bounds at (10, 20), size 40 by 30, stroke 2 give a box at (8, 18),
+            // size 44 by 34.
+            return new BoundingBox(new translator.utils.Point(myBounds.X - StrokeWidth, myBounds.Y - StrokeWidth), myBounds.Width + (StrokeWidth * 2), myBounds.Height + (StrokeWidth * 2));
+        }
+
+        public translator.utils.Point Center
+        {
+            get { return GetPoint(0); }
+            set { AddPoint(value, 0); }
+        }
+
+        public double RadiusX
+        {
+            get { return myRadiusX; }
+            set { myRadiusX = value; }
+        }
+
+        public double RadiusY
+        {
+            get { return myRadiusY; }
+            set { myRadiusY = value; }
+        }
+
+        public double RotationAngle
+        {
+            get { return myRotationAngle; }
+            set { myRotationAngle = value; }
+        }
+    }
+}

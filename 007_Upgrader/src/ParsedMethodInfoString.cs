@@ -1,0 +1,36 @@
+using System;
+
+namespace Upgrader
+{
+    internal class ParsedMethodInfoString : FullLineStructure
+    {
+        public ParsedMethodInfoString()
+        {
+            type = FullLineStructureType.String;
+        }
+
+        public override string ToCodeString()
+        {
+            while (str.IndexOf("QUAT#") != -1)
+            {
+                // Each marker is "QUAT#" plus three digits, 8 chars; "QUAT#002" becomes
+                // quatsStringList[1] since numbering starts at 1, and Replace swaps every copy at
+                // once.
+                string lungimestring = str.Substring(str.IndexOf("QUAT#") + 5, 3);
+                string subststring = str.Substring(str.IndexOf("QUAT#"), 8);
+                int x = int.Parse(lungimestring);
+                string replaceString = quatsStringList[x-1];
+                str = str.Replace(subststring, replaceString);
+
+            }
+
+            return str;
+        }
+
+        public override int Translate()
+        {
+            return 0;
+        }
+
+    }
+}
