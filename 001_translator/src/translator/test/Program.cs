@@ -34,14 +34,14 @@ namespace translator.test
             String dtdFilePath = null;
             String source = null;
 			
-            userHome = Environment.GetEnvironmentVariable(USER_HOME);
+            userHome = System.Environment.GetEnvironmentVariable(USER_HOME);
 
 			configurationFilePath = "c:\\examples" + "\\" + FILE_CONFIGURATION;
 
             // These variables are set for this process only, and must be set before any conversion
             // so the engine reads the XML domain configuration.
-            Environment.SetEnvironmentVariable("translator.domain.DomainConfiguration", typeof(XMLDomainConfiguration).FullName);
-			Environment.SetEnvironmentVariable("file.configuration.path", configurationFilePath);
+            System.Environment.SetEnvironmentVariable("translator.domain.DomainConfiguration", typeof(XMLDomainConfiguration).FullName);
+			System.Environment.SetEnvironmentVariable("file.configuration.path", configurationFilePath);
 
             // SVG conversion
 			string dirPath = "C:\\example\\examples\\text\\tnrgrek.cdxml";

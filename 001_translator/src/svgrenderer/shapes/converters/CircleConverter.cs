@@ -15,7 +15,7 @@ namespace svgrenderer.shapes.converters {
 		public CircleConverter() {}
 
 		public override XmlElement Convert() {
-			Circle circle = ( Circle )shape;
+			Circle circle = ( Circle )(object)shape;
 			XmlElement element = parentDocument.CreateElement("circle",parentDocument.NamespaceURI);
 			element.SetAttribute( "cx",  SvgFormatting.FormatCoordinate(circle.Center.X) );
 			element.SetAttribute( "cy",  SvgFormatting.FormatCoordinate(circle.Center.Y) );

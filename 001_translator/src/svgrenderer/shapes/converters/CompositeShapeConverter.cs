@@ -22,7 +22,7 @@ namespace svgrenderer.shapes.converters {
 		public CompositeShapeConverter( ) {}
 
 		XmlElement IShapeConverter<T>.Convert() {
-			CompositeShape compositeShape = ( CompositeShape )shape;
+			CompositeShape compositeShape = ( CompositeShape )(object)shape;
 			XmlElement element = this.parentDocument.CreateElement("g",this.parentDocument.NamespaceURI);
 			element.SetAttribute("id",compositeShape.Id);
 			foreach ( Shape subShape in compositeShape.Shapes ) {

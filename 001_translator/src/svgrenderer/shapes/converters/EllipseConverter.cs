@@ -21,7 +21,7 @@ namespace svgrenderer.shapes.converters {
         public EllipseConverter(){}
 
 		XmlElement IShapeConverter<T>.Convert() {
-			Ellipse ellipse = ( Ellipse )shape;
+			Ellipse ellipse = ( Ellipse )(object)shape;
 			XmlElement element = this.parentDocument.CreateElement("ellipse",this.parentDocument.NamespaceURI);
             element.SetAttribute("cx", SvgFormatting.FormatCoordinate(ellipse.Center.X));
             element.SetAttribute("cy", SvgFormatting.FormatCoordinate(ellipse.Center.Y));

@@ -23,7 +23,7 @@ namespace svgrenderer.shapes.converters {
 		public ImageConverter() {}
 
 		public XmlElement Convert() {
-			EmbeddedObject embeddedImage = ( EmbeddedObject )this.image;
+			EmbeddedObject embeddedImage = ( EmbeddedObject )(object)this.image;
 			XmlElement element = this.parentDocument.CreateElement("image",this.parentDocument.NamespaceURI);
             element.SetAttribute("x", SvgFormatting.FormatCoordinate(embeddedImage.CornerPoint.X) );
             element.SetAttribute("y", SvgFormatting.FormatCoordinate(embeddedImage.CornerPoint.Y) );

@@ -49,7 +49,7 @@ namespace svgrenderer.shapes.converters
             StringBuilder dAttribute = new StringBuilder();
             // The cast throws InvalidCastException if the shape handed to this converter is not a
             // Rectangle, whatever T is.
-            Rectangle rectangle = (Rectangle) shape;
+            Rectangle rectangle = (Rectangle)(object) shape;
 
             // The outline is drawn as four lines through the corners, clockwise from BeginPoint,
             // ending back at BeginPoint without a Z. For corners (0,0) and (10,5) this gives "M0 0

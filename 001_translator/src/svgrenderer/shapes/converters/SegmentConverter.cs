@@ -41,7 +41,7 @@ namespace svgrenderer.shapes.converters
         {
             // The cast throws if the shape is not a Segment; the shape and document setters must
             // be called first.
-            Segment segment = (Segment) shape;
+            Segment segment = (Segment)(object) shape;
             XmlElement line = parentDocument.CreateElement("line", parentDocument.NamespaceURI);
 
             line.SetAttribute("x1", SvgFormatting.FormatCoordinate(segment.BeginPoint.X));

@@ -15,7 +15,7 @@ namespace svgrenderer.shapes.converters
         {
             // The cast throws if the shape is not a Spline; the base class must already hold the
             // shape and the document.
-            Spline spline = (Spline) shape;
+            Spline spline = (Spline)(object) shape;
             XmlElement path = parentDocument.CreateElement("path", parentDocument.NamespaceURI);
 
             StringBuilder dAttribute = new StringBuilder();

@@ -46,7 +46,7 @@ namespace svgrenderer.shapes.converters
         /// <returns>the g element representing the grouping of shapes.</returns>
         XmlElement IShapeConverter<T>.Convert()
         {
-            CompositeText text = (CompositeText)shape;
+            CompositeText text = (CompositeText)(object)shape;
             XmlElement group = parentDocument.CreateElement("g", parentDocument.NamespaceURI);
             XmlElement textElement = parentDocument.CreateElement("text", parentDocument.NamespaceURI);
             // Keeping whitespace stops the renderer from collapsing spaces and line breaks in the

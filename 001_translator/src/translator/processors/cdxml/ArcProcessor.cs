@@ -297,7 +297,7 @@ namespace translator.processors.cdxml {
 			
 			shapeConfig = new SplineConfiguration(segments);
 			shapeConfig.StrokeWidth = Width;
-			shapeConfig.LineCap = LineCap.SQUARE;
+			shapeConfig.LineCap = LineCap.Square;
 			shapeConfig.IsDashed = Dashed;
 			shapeConfig.DashLength = HashSpacing;
 			return shapeConfig;
@@ -445,7 +445,7 @@ namespace translator.processors.cdxml {
 		private SplineConfiguration GetCurvedEquilibriumArrowConfiguration(List<SegmentConfiguration> segments) {
 			SplineConfiguration shapeConfig = new SplineConfiguration(segments);
 			shapeConfig.StrokeWidth = Width;
-			shapeConfig.LineCap = LineCap.SQUARE;
+			shapeConfig.LineCap = LineCap.Square;
 			shapeConfig.IsDashed = Dashed;
 			shapeConfig.DashLength = HashSpacing;
 			return shapeConfig;

@@ -51,7 +51,7 @@ namespace translator.processors.cdxml
 
 		protected override void Process ()
 		{
-			CDXMLEnvironment env = (CDXMLEnvironment) myEnvironment;
+			CDXMLEnvironment env = (CDXMLEnvironment)(object) myEnvironment;
 			CompositeShapeConfiguration configuration = null;
 			base.Process();
 			IShapeBuilderConfiguration baseConfiguration = myResultingConfiguration;
@@ -80,7 +80,7 @@ namespace translator.processors.cdxml
 			}
 		
 			
-			var angle = arrowEnd.Angle(arrowStart);
+			var angle = GeometricOperations.Angle(arrowEnd, arrowStart);
 			
 			/*
 			 * This arrow's start and end have to be translated depending on its angular size
@@ -125,8 +125,8 @@ namespace translator.processors.cdxml
 				
 				// The head bases sit back from each tip along the shaft, pulled inward by the
 				// centre size.
-				headStart = arrowStart.Offset(angle, -centerSize);
-				headEnd = arrowEnd.Offset(angle, centerSize);
+				headStart = GeometricOperations.Offset(arrowStart, angle, -centerSize);
+				headEnd = GeometricOperations.Offset(arrowEnd, angle, centerSize);
 			}
 
 			// here we add some parts to the arrow, head half part [head and tail could be half arrow heads],
@@ -152,7 +152,7 @@ namespace translator.processors.cdxml
 			
 			// The value is checked case-insensitively, so "Yes" and "YES" also draw the dipole
 			// crossbar.
-			if(el.HasAttribute("Dipole") && el.GetAttribute("Dipole") != null && el.GetAttribute("Dipole").EqualsIgnoreCase("yes")) {
+			if(el.HasAttribute("Dipole") && el.GetAttribute("Dipole") != null && StringUtils.EqualsIgnoreCase(el.GetAttribute("Dipole"), "yes")) {
 				var isArc = el.HasAttribute("AngularSize");
 				configurations.AddRange(GetDipoleParts(headStart, isArc));
 			}
@@ -220,7 +220,7 @@ namespace translator.processors.cdxml
 				// distance 4, size 3, centre 6 gives 2.
 				normalHeadLength = GeometricOperations.Distance(basePoint, topPoint) * Math.Abs(arrowHeadSize / arrowCenterSize);			
 			}
-			Point endPoint = topPoint.Offset(angle, -normalHeadLength);
+			Point endPoint = GeometricOperations.Offset(topPoint, angle, -normalHeadLength);
 			
 			if (arrowWid > 0) {
 				// Each side spans half of distance over width, e.g. distance 8, width 2 gives 2.
@@ -286,7 +286,7 @@ namespace translator.processors.cdxml
 			// not move unless they fall in that case.
 			if ((arrowType != null && arrowType.Equals("Equilibrium") && !arrowAtStart && this.angularSize != 0 && arrowEquilibriumRatio != 0)) {
 				halfHallThickness = -(this.width * 2);
-			} else if (!arrowHeadType.EqualsIgnoreCase("Hollow") && !arrowHeadType.EqualsIgnoreCase("Angle")) {
+			} else if (!StringUtils.EqualsIgnoreCase(arrowHeadType, "Hollow") && !StringUtils.EqualsIgnoreCase(arrowHeadType, "Angle")) {
 				halfHallThickness = -(this.width / 2);
 			}
 			if(arrowheadType.Equals("HalfLeft")) {
@@ -296,9 +296,9 @@ namespace translator.processors.cdxml
 				rightSide = true;				
 				halfArrowDirection = angle + (Math.PI / 2d);
 			}
-			points[ARROW_TOP_POINT] = topPoint.Offset(halfArrowDirection, halfHallThickness);
-			points[ARROW_BASE_POINT] = basePoint.Offset(halfArrowDirection, halfHallThickness);
-			points[ARROW_END_POINT] = endPoint.Offset(halfArrowDirection, halfHallThickness);
+			points[ARROW_TOP_POINT] = GeometricOperations.Offset(topPoint, halfArrowDirection, halfHallThickness);
+			points[ARROW_BASE_POINT] = GeometricOperations.Offset(basePoint, halfArrowDirection, halfHallThickness);
+			points[ARROW_END_POINT] = GeometricOperations.Offset(endPoint, halfArrowDirection, halfHallThickness);
 			// Half the line width is added to the head width after the shift.
 			arrowHeadWidth = arrowHeadWidth + (Width / 2);												
 			return points;
@@ -309,9 +309,9 @@ namespace translator.processors.cdxml
 		/// </summary>
 		private Point [] MoveEquilibriumArrowhead(bool arrowAtStart, Point topPoint, Point basePoint, Point endPoint, double angle) {
 			Point [] points = new Point[ARROWHEAD_NUMBER_OF_POINTS];
-			points[ARROW_TOP_POINT] = topPoint.Offset(halfArrowDirection, shaftSpacing);
-			points[ARROW_BASE_POINT] = basePoint.Offset(halfArrowDirection, shaftSpacing);
-			points[ARROW_END_POINT] = endPoint.Offset(halfArrowDirection, shaftSpacing);
+			points[ARROW_TOP_POINT] = GeometricOperations.Offset(topPoint, halfArrowDirection, shaftSpacing);
+			points[ARROW_BASE_POINT] = GeometricOperations.Offset(basePoint, halfArrowDirection, shaftSpacing);
+			points[ARROW_END_POINT] = GeometricOperations.Offset(endPoint, halfArrowDirection, shaftSpacing);
 
 			int offsetDirection = 1;
 			bool needsDisplacement = false;
@@ -328,9 +328,9 @@ namespace translator.processors.cdxml
 
 			if (needsDisplacement)
 			{
-				points[ARROW_TOP_POINT] = points[ARROW_TOP_POINT].Offset(angle, (offsetDirection * DisplacedOffset));
-				points[ARROW_BASE_POINT] = points[ARROW_BASE_POINT].Offset(angle, (offsetDirection * DisplacedOffset));
-				points[ARROW_END_POINT] = points[ARROW_END_POINT].Offset(angle, (offsetDirection * DisplacedOffset));
+				points[ARROW_TOP_POINT] = GeometricOperations.Offset(points[ARROW_TOP_POINT], angle, (offsetDirection * DisplacedOffset));
+				points[ARROW_BASE_POINT] = GeometricOperations.Offset(points[ARROW_BASE_POINT], angle, (offsetDirection * DisplacedOffset));
+				points[ARROW_END_POINT] = GeometricOperations.Offset(points[ARROW_END_POINT], angle, (offsetDirection * DisplacedOffset));
 			}
 			return points;
 		}
@@ -357,7 +357,7 @@ namespace translator.processors.cdxml
 					angle, factor, rightSide, leftSide);
 			    config.IsFill = true;
 			}
-			config.LineCap = LineCap.Front;
+			config.LineCap = LineCap.Butt;
 			config.LineJoin = LineJoin.Round;
 			// The miter limit follows the head's smallest corner angle.
 			config.MiterLimit = GetMiterLimit(GetMinorAngle(topPoint, basePoint, endPoint, arrowHeadWidth, angle, factor));
@@ -373,8 +373,8 @@ namespace translator.processors.cdxml
 			double minAngle;
 			var topPoint = angle + (Math.PI / 2);
 			var arrowHeadLength = GeometricOperations.Distance(endPoint, startPoint);
-			var topPointHead = endPoint.Offset(topPoint, arrowHeadWidth);
-			var baseHead = basePoint.Offset(angle, arrowHeadLength * factor);
+			var topPointHead = GeometricOperations.Offset(endPoint, topPoint, arrowHeadWidth);
+			var baseHead = GeometricOperations.Offset(basePoint, angle, arrowHeadLength * factor);
 			var angle1 = Math.Acos(GeometricOperations.Cosine(startPoint, topPointHead, baseHead));
 			var angle2 = Math.Acos(GeometricOperations.Cosine(topPointHead, baseHead, startPoint));
 			var angle3 = Math.Acos(GeometricOperations.Cosine(baseHead, startPoint, topPointHead));
@@ -392,14 +392,14 @@ namespace translator.processors.cdxml
 			{
 				Matrix2D auxMaxrix = new Matrix2D();
 				// shift points to intermediate origin coordinates
-				var shiftedO = matrix.Transform(d);
+				var shiftedO = matrix.Transform(center);
 				auxMaxrix.Translate((float) -shiftedO.X, (float) -shiftedO.Y);
 
 				// calculate the delta rotation angle for the dipole
 				var dipoleAngleDegDelta = 0d;
 				// Arc length here is angularSize × π × radius, so angularSize is taken in units of
 				// half turns.
-				var sizeOfArcArrow = this.angularSize * Math.PI * GeometricOperations.Distance(d, this.arrowStart);				
+				var sizeOfArcArrow = this.angularSize * Math.PI * GeometricOperations.Distance(center, this.arrowStart);				
 				if (sizeOfArcArrow != 0) 
 				{
 					// The fraction of the arc that the head takes up is removed from the rotation,
@@ -424,7 +424,7 @@ namespace translator.processors.cdxml
 				basePointTmp = this.inverseMatrix.Transform(arrowStartPoint);
                 
 				// calculate new vector for intermediate coordinates
-				normal = new Vector(basePointTmp.Substract(this.d));
+				normal = new Vector(basePointTmp.Substract(this.center));
 
 				// A zero-length normal is left as it is, so the crossbar collapses to a point
 				// rather than dividing by zero.

@@ -691,7 +691,7 @@ namespace translator.processors.cdxml
                 SplineConfiguration configuration = new SplineConfiguration(bCurves);
                 configuration.StrokeWidth = bioShapeWidth;
                 configuration.IsFill = true;
-                configuration.LineJoin = LineJoin.LINE_JOIN_ROUND;
+                configuration.LineJoin = LineJoin.Round;
                 configuration.IsClosed = true;
 
                 // A solid fill uses the line colour. "None" at the maximum fade turns fill off.

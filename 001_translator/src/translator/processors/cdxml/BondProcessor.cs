@@ -90,7 +90,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected override void Configure()
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		base.Configure();
 		ParsedElement elem = Element;
 		if (elem.HasAttribute("BondSpacing") && elem.HasAttribute("HashSpacing") && elem.HasAttribute("LineWidth") && elem.HasAttribute("BoldWidth"))
@@ -160,7 +160,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	private double CalculateMargin(String nodeId)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		double result;
 		String tmpStr = theEnv.GetNodeMarginWidth(nodeId);
 		if (tmpStr != null)
@@ -172,7 +172,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected Point GetBeginTextClosestPoint()
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		ParsedElement element = Element;
 		Point closestPoint = null;
 		if (element.HasAttribute("B") && element.HasAttribute("E"))
@@ -210,7 +210,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected void RecalculateBondJoinPoints()
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		if (!Element.HasAttribute("BeginAttach") && !theEnv.IsBeginJoined(Element))
 		{
 			// This step only applies to ends with no label attachment and no joined neighbour.
@@ -229,7 +229,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected virtual void InitializeBondJoinPoints()
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment)this.Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object)this.Environment;
 		ParsedElement element = this.Element;
 
 		JoinPointResult joinPointsBeginResults = theEnv.GetBondJoinPointBeginResults(element.Id);
@@ -401,7 +401,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected Point GetEndTextClosestPoint()
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		ParsedElement element = Element;
 		Point closestPoint = null;
 		if (element.HasAttribute("B") && element.HasAttribute("E"))
@@ -435,7 +435,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	private Point RecalculatePositionWithRightAlignment(CompositeTextConfiguration attached, Point position, int attachedIndex, bool above)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 
 		double x = position.X;
 		double y = position.Y;
@@ -509,7 +509,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	private Point RecalculatePositionWithLeftAlignment(CompositeTextConfiguration attached, Point position, int attachedIndex, bool above)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		double x = position.X;
 		double y = position.Y;
 
@@ -623,7 +623,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	public CompositeTextConfiguration GetBeginAttached(ParsedElement bond)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		CompositeTextConfiguration beginAttached = null;
 		if (bond.HasAttribute("B"))
 		{
@@ -639,7 +639,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	public CompositeTextConfiguration GetEndAttached(ParsedElement bond)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		CompositeTextConfiguration endAttached = null;
 		if (bond.HasAttribute("E"))
 		{
@@ -1137,7 +1137,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected double CalculateDoublePositionOffset(ParsedElement crossBond, ParsedElement bond)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		double result = 0;
 		Point auxBeginPoint = ParseCoords(bond).Begin;
 		Point auxEndPoint = ParseCoords(bond).End;
@@ -1173,7 +1173,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected List<Line> CreateOverlapLines(ParsedElement crossBond)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		List<Line> result = new List<Line>();
 		
 		Point leftBondJoinPointBegin;
@@ -1222,7 +1222,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected translator.utils.Point GetClosestPoint(Point beginPoint, ParsedElement textElement)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		double closestDistance = double.MaxValue;
 		Point closestPoint = null;    
 		foreach (Point endPoint in theEnv.GetPerimeterOfShape(theEnv.CreateAreaFromText(textElement)))
@@ -1239,7 +1239,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 
 	protected Point GetClosestPoint(System.Drawing.Region bondArea, CompositeTextConfiguration text, Line bondLine, double margin)
 	{
-		CDXMLEnvironment theEnv = (CDXMLEnvironment) Environment;
+		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		// The Control exists only to supply a Graphics, which Region.GetBounds and Region.IsEmpty
 		// require. Both are disposed before returning.
 		Control ctrol = new Control();
@@ -1892,12 +1892,12 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 	protected System.Drawing.Region CreateOverlapAreaRegion(ParsedElement crossBond)
 	{
 		List<Point> listOfPoints = new List<Point>();
-		Point leftBondJoinPointBegin = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointLeft1(crossBond.Id));
-		Point centerBondJoinPointBegin = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointCenter1(crossBond.Id));
-		Point rightBondJoinPointBegin = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointRight1(crossBond.Id));
-		Point leftBondJoinPointEnd = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointLeft2(crossBond.Id));
-		Point centerBondJoinPointEnd = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointCenter2(crossBond.Id));
-		Point rightBondJoinPointEnd = new Point(((CDXMLEnvironment) Environment).GetOverlapJoinPointRight2(crossBond.Id));
+		Point leftBondJoinPointBegin = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointLeft1(crossBond.Id));
+		Point centerBondJoinPointBegin = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointCenter1(crossBond.Id));
+		Point rightBondJoinPointBegin = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointRight1(crossBond.Id));
+		Point leftBondJoinPointEnd = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointLeft2(crossBond.Id));
+		Point centerBondJoinPointEnd = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointCenter2(crossBond.Id));
+		Point rightBondJoinPointEnd = new Point(((CDXMLEnvironment)(object) Environment).GetOverlapJoinPointRight2(crossBond.Id));
 		double doublePositionOffset = CalculateDoublePositionOffset(crossBond, Element);
 		leftBondJoinPointBegin = GeometricOperations.Offset(leftBondJoinPointBegin, bondAngle, doublePositionOffset);
 		centerBondJoinPointBegin = GeometricOperations.Offset(centerBondJoinPointBegin, bondAngle, doublePositionOffset);
@@ -2009,8 +2009,8 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 		ParsedElement bond = Element;      
 		IShapeBuilderConfiguration resultConfiguration;
 
-		CDXMLEnvironment envBond = (CDXMLEnvironment) Environment;
-		CDXMLEnvironment tempTheEnv = (CDXMLEnvironment) myEnvironment;
+		CDXMLEnvironment envBond = (CDXMLEnvironment)(object) Environment;
+		CDXMLEnvironment tempTheEnv = (CDXMLEnvironment)(object) myEnvironment;
 
 		if (bond.HasAttribute("B") && bond.HasAttribute("E"))
 		{

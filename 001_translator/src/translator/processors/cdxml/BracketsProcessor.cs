@@ -129,7 +129,7 @@ namespace translator.processors.cdxml
                 spline.Color = this.color;
                 spline.StrokeWidth = this.lineWidth;
                 // Miter joins keep the square corners sharp where the lips meet the spine.
-                spline.LineJoin = LineJoin.MITER;
+                spline.LineJoin = LineJoin.Miter;
 
                 // An unknown bracket type still adds a spline, built from an empty segment list.
                 configurations.Add(spline);

@@ -41,7 +41,7 @@ namespace translator.processors.cdxml
 		/// </summary>
 		protected override void Process()
 		{
-			CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+			CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
 			IShapeBuilderConfiguration resultConfiguration = null;
 			 
 			CircleConfiguration innerOval = null;

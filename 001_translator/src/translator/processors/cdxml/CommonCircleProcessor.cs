@@ -76,7 +76,7 @@ namespace translator.processors.cdxml
 		{
 			base.Configure();
 			ParsedElement element = this.Element;
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
 
 			// Attributes on the element override environment-wide defaults; double.Parse uses the
 			// current culture and throws on malformed text.

@@ -69,7 +69,7 @@ namespace translator.processors.cdxml
 		{
 			base.Configure();
 			ParsedElement element = this.Element;
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
 
 			// Attributes on the element override environment defaults; malformed numbers make
 			// double.Parse throw.

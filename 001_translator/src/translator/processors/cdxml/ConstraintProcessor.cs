@@ -54,7 +54,7 @@ namespace translator.processors.cdxml
         protected override void Configure()
         {
             base.Configure();
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
             // The attribute name is read exactly as spelt here; a different spelling in the file
             // gives no type.
             this.type = this.Element.GetAttribute("ConstraintTyep");
@@ -97,7 +97,7 @@ namespace translator.processors.cdxml
         protected override void Process()
         {
             IShapeBuilderConfiguration resultConfiguration = null;
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
 
             // Exclusion sphere is implemented as three ovals
             if (this.type.Equals("ExclusionSphere"))
@@ -250,7 +250,7 @@ namespace translator.processors.cdxml
 
         private void CalcPropertiesFromGeometries(Vector startVec, Vector endVec)
         {
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
 
             // Arc radius is half the mean length of the two arms, capped at one bond length; arms
             // 40 and 20 give 15.

@@ -40,7 +40,7 @@ namespace translator.processors.cdxml
 		
         protected override void Validate()
         {
-            CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
             // Parsed sizes below a fraction of the bond length are raised to it. The height and
             // width floor is 10%, the length floor is 20%, so a bond length of 30 gives 3 and 6.
             double minimumWaveHeightAllowed = environment.BondLength * CONVERT_PERCENTAGE_MIN_VALUE;
@@ -76,7 +76,7 @@ namespace translator.processors.cdxml
         }
         protected void ProcessParameters()
         {
-            CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
 
             // The order is fixed: index 0 is the height, 1 is half the wave length, 2 is the width
             // and 3 is the offset. ProcessAlgorithm reads indices 1 and 3 by position.
@@ -213,7 +213,7 @@ namespace translator.processors.cdxml
         protected override List<IShapeBuilderConfiguration> CreateSplines(List<List<Point>> shapes)
         {
             List<IShapeBuilderConfiguration> result = base.CreateSplines(shapes);
-            CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
 
             //Aply curve params
             Color firstCurveColor = null;

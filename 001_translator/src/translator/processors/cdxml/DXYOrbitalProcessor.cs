@@ -20,8 +20,8 @@ namespace translator.processors.cdxml
             ParsedElement element = this.Element;
             // The second lobe of each pair negates the offsets, so it mirrors the first through
             // the centre.
-            SplineConfiguration lobe1 = this.BuildLobeSpline(this.d, this.deltaX, this.deltaY, true);
-            SplineConfiguration lobe2 = this.BuildLobeSpline(this.d, -this.deltaX, -this.deltaY, true);
+            SplineConfiguration lobe1 = this.BuildLobeSpline(this.center, this.deltaX, this.deltaY, true);
+            SplineConfiguration lobe2 = this.BuildLobeSpline(this.center, -this.deltaX, -this.deltaY, true);
             lobe1.StrokeWidth = this.lineWidth;
             lobe2.StrokeWidth = this.lineWidth;
 
@@ -50,8 +50,8 @@ namespace translator.processors.cdxml
             
             // Swapping and negating the deltas turns these lobes a quarter turn from the first
             // pair.
-            SplineConfiguration lobe3 = this.BuildLobeSpline(this.d, this.deltaY, -this.deltaX, true);
-            SplineConfiguration lobe4 = this.BuildLobeSpline(this.d, -this.deltaY, this.deltaX, true);
+            SplineConfiguration lobe3 = this.BuildLobeSpline(this.center, this.deltaY, -this.deltaX, true);
+            SplineConfiguration lobe4 = this.BuildLobeSpline(this.center, -this.deltaY, this.deltaX, true);
             lobe3.StrokeWidth = this.lineWidth;
             lobe3.Color = this.color;
             lobe3.ZOrder = this.zOrder;

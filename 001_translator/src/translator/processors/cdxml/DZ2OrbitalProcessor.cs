@@ -16,8 +16,8 @@ namespace translator.processors.cdxml
             ParsedElement element = Element;
             // Both end lobes lie along the axis; the collar is built after them and so sits across
             // the middle.
-            SplineConfiguration lobe1 = this.BuildLobeSpline(this.d, this.deltaX, this.deltaY, false);              
-            SplineConfiguration lobe2 = this.BuildLobeSpline(this.d, -this.deltaX, -this.deltaY, false);
+            SplineConfiguration lobe1 = this.BuildLobeSpline(this.center, this.deltaX, this.deltaY, false);              
+            SplineConfiguration lobe2 = this.BuildLobeSpline(this.center, -this.deltaX, -this.deltaY, false);
             // Only the dz2Minus types colour the end lobes; the other types leave them in the
             // background colour with an outline.
             if (this.orbitalType.StartsWith("dz2Minus"))
@@ -57,7 +57,7 @@ namespace translator.processors.cdxml
             lobe1.ZOrder = this.zOrder;
             lobe2.ZOrder = this.zOrder;
 
-            SplineConfiguration lobe3 = this.BuildDZ2CollarSpline(this.d, -this.deltaX, -this.deltaY);
+            SplineConfiguration lobe3 = this.BuildDZ2CollarSpline(this.center, -this.deltaX, -this.deltaY);
             // The collar is coloured only for dz2Plus types; in every other case it gets the
             // background fill with an outline.
             if (this.orbitalType.StartsWith("dz2Plus"))

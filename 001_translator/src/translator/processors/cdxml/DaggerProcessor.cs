@@ -62,7 +62,7 @@ namespace translator.processors.cdxml
 				if (symbolType != null) {
 					// The type is matched without regard to case. Any value other than
 					// "DoubleDagger", including "Dagger", gets a single crossbar.
-					if (symbolType.EqualsIgnoreCase("DoubleDagger")) {
+					if (StringUtils.EqualsIgnoreCase(symbolType, "DoubleDagger")) {
 						//second horizontal stroke
 						beginPoint = new Point(symbolStart.X - symbolSize - line, symbolStart.Y + symbolSize);
 						endPoint = new Point(symbolStart.X + symbolSize + line, symbolStart.Y + symbolSize);

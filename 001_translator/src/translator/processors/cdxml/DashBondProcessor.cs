@@ -32,7 +32,7 @@ namespace translator.processors.cdxml
 			IShapeBuilderConfiguration resultConfiguration;
 			
 			ParsedElement element = base.Element;
-            CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
 
             if (element.HasAttribute("B") && element.HasAttribute("Display"))
             {
@@ -47,7 +47,7 @@ namespace translator.processors.cdxml
                 // The double-bond path is taken only for a dashed display with a Display2
                 // attribute, doublePosition 2, and order "2" or "1.5". Every other case draws the
                 // hashed line itself.
-                if (display != null && display.EqualsIgnoreCase("Dash") && element.HasAttribute("Display2") && display != null && display.EqualsIgnoreCase("Dash") && doublePosition == 2 && (Order.Equals("2") || Order.Equals("1.5"))) 
+                if (display != null && StringUtils.EqualsIgnoreCase(display, "Dash") && element.HasAttribute("Display2") && display != null && StringUtils.EqualsIgnoreCase(display, "Dash") && doublePosition == 2 && (Order.Equals("2") || Order.Equals("1.5"))) 
 				{
                     shapes.AddRange(DoubleBondProcess());
                 }
@@ -133,7 +133,7 @@ namespace translator.processors.cdxml
                         // The dashes start half a spacing back from the end of the begin piece.
                         Point middlePoint = GeometricOperations.Offset(firstLine.End.X, firstLine.End.Y, bondAngle, -HashSpacing / 2);
 
-                        List<IShapeBuilderConfiguration> lineShapes = CalculateDashSegment(middlePoint, bondAngle, size, baseCount);
+                        List<SplineConfiguration> lineShapes = CalculateDashSegment(middlePoint, bondAngle, size, baseCount);
 
                         foreach (IShapeBuilderConfiguration shape in lineShapes)
                         {

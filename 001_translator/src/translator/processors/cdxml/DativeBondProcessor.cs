@@ -48,7 +48,7 @@ namespace translator.processors.cdxml
 		/// this type, as in Process, run this version.
 		/// </summary>
 		protected new void InitializeBondJoinPoints() {
-			CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+			CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
 			base.InitializeBondJoinPoints();			
 			// Without begin join results, the bond points stay unset or keep stale values, and
 			// Process then uses them.
@@ -77,7 +77,7 @@ namespace translator.processors.cdxml
 			if (element.HasAttribute("E") && element.HasAttribute("B") && element.HasAttribute("Display"))
     {
 				List<Point> shapePoints = new List<Point>();
-				CDXMLEnvironment environment = (CDXMLEnvironment)base.Environment;
+				CDXMLEnvironment environment = (CDXMLEnvironment)(object)base.Environment;
 				
 				double arrowWidth = ARROW_HEAD_WIDTH * environment.LineWidth;
                 double arrowSize = ARROW_CENTER_SIZE * environment.LineWidth;

@@ -19,7 +19,7 @@ namespace translator.processors.cdxml
         {
             IShapeBuilderConfiguration cmpConfiguration = null;
             ParsedElement element = Element;
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
             // A bond without both ends and a display attribute produces no configuration;
             // ResultingConfiguration stays untouched.
             if (element.HasAttribute("E") && element.HasAttribute("B") && element.HasAttribute("Display"))
@@ -115,7 +115,7 @@ namespace translator.processors.cdxml
         /// </summary>
         protected void InitializeBondJoinPoints()
         {
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
             base.InitializeBondJoinPoints();
             ParsedElement element = Element;
             JoinPointResult beginPointResult = environment.GetBondJoinPointBeginResults(element.Id);
@@ -149,7 +149,7 @@ namespace translator.processors.cdxml
         private Line CalculatePointWidth(double beginX, double beginY, double endX, double endY)
         {
             double angle = GeometricOperations.Angle(beginX, beginY, endX, endY);
-            CDXMLEnvironment environment = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment environment = (CDXMLEnvironment)(object)Environment;
             translator.utils.Point pointBegin = GeometricOperations.Offset(endX, endY, angle - (Math.PI / 2.0), environment.LineWidth / 2);
             translator.utils.Point pointEnd = GeometricOperations.Offset(endX, endY, angle + (Math.PI / 2.0), environment.LineWidth / 2);
             return new Line(pointBegin, pointEnd);

@@ -19,10 +19,10 @@ namespace translator.processors.cdxml
         protected override void calculateBasicAttributes()
         {
             ParsedElement element = this.Element;
-            // The centre must be resolved first, because the rectangle axis defaults read this.d.
+            // The centre must be resolved first, because the rectangle axis defaults read this.center.
             if (element.HasAttribute("Center3D"))
             {
-                this.d = CDXMLProcessor<E>.ParseCoords(element.GetAttribute("Center3D"), element);
+                this.center = CDXMLProcessor<E>.ParseCoords(element.GetAttribute("Center3D"), element);
             }
             else
             {
@@ -50,23 +50,23 @@ namespace translator.processors.cdxml
         {
             // Ovals and orbitals store the centre at points[1]; graphic types other than oval,
             // orbital and rectangle leave d unset.
-            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.a, this.Element);
+            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.boundingBoxCoordinates, this.Element);
             if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Oval") || StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Orbital"))
             {
-                this.d = points[1];
+                this.center = points[1];
             }
             else if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Rectangle"))
             {
                 // The midpoint of the two corners, e.g. corners (0,0) and (4,2) give (2,1).
                 double distance = GeometricOperations.Distance(points[1], points[0]);
                 double angle = GeometricOperations.Angle(points[1], points[0]);
-                this.d = GeometricOperations.Offset(points[1], angle, distance / 2);
+                this.center = GeometricOperations.Offset(points[1], angle, distance / 2);
             }
         }
 
         private void CalculateDefaultMajorAxis()
         {
-            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.a, this.Element);
+            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.boundingBoxCoordinates, this.Element);
             if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Oval") || StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Orbital"))
             {
                 this.majorAxisEnd = points[0];
@@ -74,13 +74,13 @@ namespace translator.processors.cdxml
             else if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Rectangle"))
             {
                 // The major axis end is horizontal from the centre, at the x of the first corner.
-                this.majorAxisEnd = new translator.utils.Point(points[0].X, this.d.Y);
+                this.majorAxisEnd = new translator.utils.Point(points[0].X, this.center.Y);
             }
         }
 
         private void CalculateDefaultMinorAxis()
         {
-            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.a, this.Element);
+            List<translator.utils.Point> points = CDXMLProcessor<E>.ParsePoints(this.boundingBoxCoordinates, this.Element);
             if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Oval") || StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Orbital"))
             {
                 // Turning v by a quarter turn, as in (x,y) to (-y,x), makes the minor axis
@@ -110,7 +110,7 @@ namespace translator.processors.cdxml
             }
             else if (StringUtils.EqualsIgnoreCase(this.Element.GetAttribute("GraphicType"), "Rectangle"))
             {
-                this.minorAxisEnd = new translator.utils.Point(this.d.X, points[1].Y);
+                this.minorAxisEnd = new translator.utils.Point(this.center.X, points[1].Y);
             }
         }
     }

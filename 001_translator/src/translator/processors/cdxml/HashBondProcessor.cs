@@ -28,7 +28,7 @@ namespace translator.processors.cdxml
         /// </summary>
         protected override void Process()
         {
-            CDXMLEnvironment env = (CDXMLEnvironment)this.Environment;
+            CDXMLEnvironment env = (CDXMLEnvironment)(object)this.Environment;
 
             // Get top-left and bottom-right bond points and calculate BondAngle and BondLength.
             InitializeBondJoinPoints();

@@ -86,7 +86,7 @@ namespace translator.processors.cdxml
         {
             // The pipe diameter is limited to 0 through 30% of the bond length, e.g. a bond length
             // of 30 allows up to 9.
-            double maxPipeDiameter = 0.3 * ((translator.cdxml.CDXMLEnvironment)Environment).BondLength;
+            double maxPipeDiameter = 0.3 * ((translator.cdxml.CDXMLEnvironment)(object)Environment).BondLength;
 
             if (pipeDiameter < MIN_PIPE_DIAMETER)
             {
@@ -491,7 +491,7 @@ namespace translator.processors.cdxml
         {
             List<IShapeBuilderConfiguration> splines = base.CreateSplines(shapes);
 
-            translator.cdxml.CDXMLEnvironment environment = (translator.cdxml.CDXMLEnvironment)Environment;
+            translator.cdxml.CDXMLEnvironment environment = (translator.cdxml.CDXMLEnvironment)(object)Environment;
 
             // Index of the first parameter set used for the paired middle splines: half the
             // parameter count rounded up, e.g. 14 sets give 7 and 13 sets give 7.

@@ -26,7 +26,7 @@ namespace translator.processors.cdxml
 			
 			// Lobe A is built at minus two fifths of the offset, and lobe B at the full offset;
 			// for deltaX = 10 that gives -4 and 10.
-			SplineConfiguration humpLobeA = BuildLobeSpline(hump, (-2 * deltaX) / 5, (-2 * deltaY) / 5, false);
+			SplineConfiguration humpLobeA = BuildLobeSpline(center, (-2 * deltaX) / 5, (-2 * deltaY) / 5, false);
 
 			// Only the lobe named by the type prefix gets shading or colour fill; the other lobe
 			// is filled with the background colour so that it reads as empty.
@@ -57,7 +57,7 @@ namespace translator.processors.cdxml
 			humpLobeA.Color = color;
 			humpLobeA.ZOrder = zOrder;
 
-			SplineConfiguration humpLobeB = BuildLobeSpline(hump, deltaX, deltaY, false);
+			SplineConfiguration humpLobeB = BuildLobeSpline(center, deltaX, deltaY, false);
 			if (orbitalType.StartsWith("hybridMinus"))
 			{
 				if (orbitalType.IndexOf("Filled") == -1)

@@ -43,7 +43,7 @@ namespace translator.processors.cdxml
 
 			base.Configure();
 			
-			translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment) (Environment));
+			translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object) (Environment));
 			ParsedElement element = Element;
 			// The node position comes from the environment's coordinate table by element id, not
 			// from the element's own attributes.
@@ -64,15 +64,15 @@ namespace translator.processors.cdxml
 		protected override void Process()
 		{
 			translator.ParsedElement element=Element;
-			translator.cdxml.CDXMLEnvironment env= ((translator.cdxml.CDXMLEnvironment) (Environment));
-			if (element.HasAttribute("HDot") && element.GetAttribute("HDot").EqualsIgnoreCase("Yes") ||
-				element.HasAttribute("HDash") && element.GetAttribute("HDash").EqualsIgnoreCase("Yes") )
+			translator.cdxml.CDXMLEnvironment env= ((translator.cdxml.CDXMLEnvironment)(object) (Environment));
+			if (element.HasAttribute("HDot") && StringUtils.EqualsIgnoreCase(element.GetAttribute("HDot"), "Yes") ||
+				element.HasAttribute("HDash") && StringUtils.EqualsIgnoreCase(element.GetAttribute("HDash"), "Yes") )
 			{
 				// The dot radius and the dash length both scale with the line width; for a line
 				// width of 1 this gives 2.5.
 				double width = 5 * lineWidth / 2;
 				// HDot is checked first, so a node with both HDot and HDash set gets only the dot.
-				if (element.HasAttribute("HDot") && element.GetAttribute("HDot").EqualsIgnoreCase("Yes"))
+				if (element.HasAttribute("HDot") && StringUtils.EqualsIgnoreCase(element.GetAttribute("HDot"), "Yes"))
 				{
 					CircleConfiguration shapeGeneratorConfig = new CircleConfiguration(position, width);
 					shapeGeneratorConfig.IsFill = true;
@@ -81,7 +81,7 @@ namespace translator.processors.cdxml
 					shapeGeneratorConfig.ZOrder = this.zOrder;
 					this.ResultingConfiguration = shapeGeneratorConfig;
 				}
-				else if (element.HasAttribute("HDash") && element.GetAttribute("HDash").EqualsIgnoreCase("Yes"))
+				else if (element.HasAttribute("HDash") && StringUtils.EqualsIgnoreCase(element.GetAttribute("HDash"), "Yes"))
 				{
 					List<IShapeBuilderConfiguration> shapeGeneratorConfigs = new List<IShapeBuilderConfiguration>();
 					int direction = FindHDashDirection();
@@ -144,7 +144,7 @@ namespace translator.processors.cdxml
 				string elementType = element.GetAttribute("ExternalConnectionType");
 				if (elementType != null)
 				{
-					if (elementType.EqualsIgnoreCase("PolymerBead"))
+					if (StringUtils.EqualsIgnoreCase(elementType, "PolymerBead"))
 					{
 						// The diameter is the scaled label font height plus two line widths of
 						// padding, doubled; the circle takes half of it as its radius. With a
@@ -173,7 +173,7 @@ namespace translator.processors.cdxml
 
 						this.ResultingConfiguration = config;
 					}
-					else if(elementType.EqualsIgnoreCase("Wavy"))
+					else if(StringUtils.EqualsIgnoreCase(elementType, "Wavy"))
 					{
 						string otherNodeID;
 						// The wavy line is drawn across the bond, so the node at the other end of
@@ -216,11 +216,11 @@ namespace translator.processors.cdxml
 						SplineConfiguration shape = new SplineConfiguration(segList);
 						shape.Color = this.color;
 						shape.StrokeWidth = joinedBondWidth;
-						shape.LineCap = LineCap.LINE_CAP_ROUND;
+						shape.LineCap = LineCap.Round;
 						shape.ZOrder = this.zOrder;
 						this.ResultingConfiguration = shape;
 					}
-					else if(elementType.EqualsIgnoreCase("Star"))
+					else if(StringUtils.EqualsIgnoreCase(elementType, "Star"))
 					{
 						//A star is meant to represent a metal center that
 						//has an "eta = 5" coordination.
@@ -250,7 +250,7 @@ namespace translator.processors.cdxml
 						config.ZOrder = this.zOrder;
 						this.ResultingConfiguration = config;
 					}
-					else if(elementType.EqualsIgnoreCase("Diamond"))
+					else if(StringUtils.EqualsIgnoreCase(elementType, "Diamond"))
 					{
 
 						List<IShapeBuilderConfiguration> diamondShapeGenConfigs = new List<IShapeBuilderConfiguration>();
@@ -331,10 +331,10 @@ namespace translator.processors.cdxml
 				}
 			}
 			else if (nodeType != null && 
-				(nodeType.EqualsIgnoreCase("VariableAttachment") || nodeType.EqualsIgnoreCase("MultiAttachment") && !env.HasNodeAttachedBonds(element.Id)))
+				(StringUtils.EqualsIgnoreCase(nodeType, "VariableAttachment") || StringUtils.EqualsIgnoreCase(nodeType, "MultiAttachment") && !env.HasNodeAttachedBonds(element.Id)))
 			{
 				List<IShapeBuilderConfiguration> shapeGeneratorConfigs = new List<IShapeBuilderConfiguration>();
-				if (nodeType.EqualsIgnoreCase("VariableAttachment"))
+				if (StringUtils.EqualsIgnoreCase(nodeType, "VariableAttachment"))
 				{
 					// Only a variable attachment gets a filled centre dot under the asterisk.
 					double fillCircleDiameter = lineWidth * 2;
@@ -376,7 +376,7 @@ namespace translator.processors.cdxml
 		private int FindHDashDirection()
 		{
 			ParsedElement element = this.Element;
-			translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(this.Environment));
+			translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object)(this.Environment));
 			double topSlope = 0;
 			double bottomSlope = 0;
 			int direction = 1;

@@ -25,7 +25,7 @@ namespace translator.processors.cdxml
 
             objectTag = this.Element;
 
-            translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(this.Environment));
+            translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object)(this.Environment));
             foreach (ParsedElement parsedElement in objectTag.Elements)
             {
                 // Each child becomes the current element in turn, so the base text processing and
@@ -54,10 +54,10 @@ namespace translator.processors.cdxml
             {
                 // Automatic placement needs both an auto positioning type and a positioning
                 // offset; otherwise the stored text position is used.
-                if (objectTag.GetAttribute("PositioningType").EqualsIgnoreCase("auto") &&
+                if (StringUtils.EqualsIgnoreCase(objectTag.GetAttribute("PositioningType"), "auto") &&
                     objectTag.HasAttribute("PositioningOffset"))
                 {
-                    translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(Environment));
+                    translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object)(Environment));
                     translator.ParsedElement objectTagElement = this.Element;
                     string sobj = objectTagElement.GetAttribute("BoundingBox");
                     translator.utils.Rectangle intitalRectangle = ParseBoundingBox(sobj, objectTagElement);

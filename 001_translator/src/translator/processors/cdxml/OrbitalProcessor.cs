@@ -36,7 +36,7 @@ namespace translator.processors.cdxml {
         
         protected override void Configure() {
             base.Configure();
-            translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(Environment));
+            translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object)(Environment));
             ParsedElement element = Element;
             // First point of the Orbital is the center of the circle: majorAxisEnd
             // Second point of the Orbital is only used to define the radius of the circle : minorAxisEnd

@@ -64,7 +64,7 @@ namespace translator.processors.cdxml
             base.Configure();
 
             // Get the current enviroment
-            CDXMLEnvironment env = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment env = (CDXMLEnvironment)(object)Environment;
 
             //Fill the configuration
             elementSize = Double.Parse(Element.GetAttribute("MembraneElementSize"));
@@ -588,7 +588,7 @@ namespace translator.processors.cdxml
         {
             List<IShapeBuilderConfiguration> ornamentConfiguration = new List<IShapeBuilderConfiguration>();
 
-            CDXMLEnvironment env = (CDXMLEnvironment)Environment;
+            CDXMLEnvironment env = (CDXMLEnvironment)(object)Environment;
             double distance = GeometricOperations.Distance(point1, point2);
             // The radius is a quarter of the centre-to-centre distance, so the two circles
             // together fill half the gap. The blank margin is a sixteenth of that distance.

@@ -41,7 +41,7 @@ namespace translator.processors.cdxml
 		
 		override protected void Process()
 		{
-			CDXMLEnvironment environment = (CDXMLEnvironment) Environment;
+			CDXMLEnvironment environment = (CDXMLEnvironment)(object) Environment;
 			IShapeBuilderConfiguration resConfiguration = null;
 			List<IShapeBuilderConfiguration> finalConfigurations = new List<IShapeBuilderConfiguration>();
 			
@@ -207,7 +207,7 @@ namespace translator.processors.cdxml
 			puffedEllipseArea.Translate((float)offsetX, (float)offsetY);
 			puffedEllipseArea.Exclude(ellipseArea);
 			
-			SplineConfiguration shadowSplineConfiguration = new SplineConfiguration(((CDXMLEnvironment)Environment).CreateConfigurationFromRegionObtainingCubicCurves(puffedEllipseArea));
+			SplineConfiguration shadowSplineConfiguration = new SplineConfiguration(((CDXMLEnvironment)(object)Environment).CreateConfigurationFromRegionObtainingCubicCurves(puffedEllipseArea));
 			// The shadow is the stroke colour faded by 25.
 			shadowSplineConfiguration.FillColor = Color.FadeRGB(Color, 25);
 			shadowSplineConfiguration.IsFill = true;

@@ -393,14 +393,14 @@ namespace translator.processors.cdxml
                 BoldWidth = Double.Parse(bond.GetAttribute("BoldWidth"));
             }
             offset = BoldWidth;
-            if (quadrant == Quadrant.II || quadrant == Quadrant.III)
+            if (quadrant == Quadrant.Second || quadrant == Quadrant.Third)
             {
                 offset *= -1;
             }
 
             result.Add(new translator.utils.Point(pointBegin.X, this.pointBeginCenter.Y + offset));
             result.Add(new translator.utils.Point(pointBegin.X + hashWidth, this.pointBeginCenter.Y + offset));
-            if (quadrant == Quadrant.I || quadrant == Quadrant.III)
+            if (quadrant == Quadrant.First || quadrant == Quadrant.Third)
             {
                 result.Add(new translator.utils.Point(pointBegin.X + hashWidth, centralHeight - hashWidth));
                 result.Add(new translator.utils.Point(pointEnd.X + hashWidth, centralHeight - hashWidth));
@@ -412,7 +412,7 @@ namespace translator.processors.cdxml
             }
             result.Add(new translator.utils.Point(pointEnd.X + hashWidth, this.pointEndCenter.Y - offset));
             result.Add(new translator.utils.Point(pointEnd.X - hashWidth, this.pointEndCenter.Y - offset));
-            if (quadrant == Quadrant.I || quadrant == Quadrant.III)
+            if (quadrant == Quadrant.First || quadrant == Quadrant.Third)
             {
                 result.Add(new translator.utils.Point(pointEnd.X - hashWidth, centralHeight + hashWidth));
                 result.Add(new translator.utils.Point(pointBegin.X - hashWidth, centralHeight + hashWidth));
@@ -497,7 +497,7 @@ namespace translator.processors.cdxml
 
                 // The point order is mirrored for the lower quadrants so that the polygon's
                 // winding does not reverse when the bond direction flips.
-                if (quadrant == Quadrant.I || quadrant == Quadrant.II)
+                if (quadrant == Quadrant.First || quadrant == Quadrant.Second)
                 {
 
                     result.Add(bbLeft);

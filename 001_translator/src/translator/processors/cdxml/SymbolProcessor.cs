@@ -28,11 +28,11 @@ namespace translator.processors.cdxml
 				symbolType = symbol.GetAttribute("SymbolType");
 			}
 
-			if (boundsInParent != null)
+			if (boundingBoxCoordinates != null)
 			{
 				// Only the first two parsed points are used, as the start and end corners of the
 				// symbol's box.
-				List<Point> boundingBox = ParsePoints(boundsInParent, symbol);
+				List<Point> boundingBox = ParsePoints(boundingBoxCoordinates, symbol);
 				symbolStart = boundingBox[0];
 				symbolEnd = boundingBox[1];
 			}

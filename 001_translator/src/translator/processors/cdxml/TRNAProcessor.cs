@@ -84,7 +84,7 @@ namespace translator.processors.cdxml {
 			middle.StrokeWidth = this.Width;
 			middle.Color = CDXMLProcessor<E>.ConvertColor(environment.BackgroundColor);
 			middle.LineJoin = LineJoin.Miter;
-			middle.LineCap = LineCap.Flat;
+			middle.LineCap = LineCap.Butt;
 			middle.IsDashed = false;
 			shapeConfigurationList.Add(middle);
 			if (this.Dashed) {

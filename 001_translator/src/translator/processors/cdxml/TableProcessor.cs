@@ -29,7 +29,7 @@
 			
 			protected override void Process()
 			{
-				CDXMLEnvironment environment = (CDXMLEnvironment)this.Environment;
+				CDXMLEnvironment environment = (CDXMLEnvironment)(object)this.Environment;
 				ParsedElement table = this.Element;
 				
 				string id = "";
@@ -69,7 +69,7 @@
 					
 					// Hintergrund der Tabelle zeichnen
 					RectangleConfiguration background = new RectangleConfiguration(start, end);
-					background.ShapeRendering = ShapeRendering.Rendering;
+					background.ShapeRendering = ShapeRendering.crispEdges;
 					background.Color = ConvertColor(environment.BackgroundColor);
 					background.IsFill = true;
 					shapeConfigurations.Add(background);
@@ -156,7 +156,7 @@
 							SegmentConfiguration verticalConfiguration = 
 								new SegmentConfiguration(new Point(xEnd, yStart), 
 								                         new Point(xEnd, yEnd));
-							verticalConfiguration.ShapeRendering = ShapeRendering.Rendering;
+							verticalConfiguration.ShapeRendering = ShapeRendering.crispEdges;
 							
 							// weitere Konfigurationen der TableBorders
 							id = CreateId(xEnd, yStart, yEnd);
@@ -252,7 +252,7 @@
 							SegmentConfiguration horizontalConfiguration = 
 								new SegmentConfiguration(new Point(xStart - left, yEnd), 
 								                         new Point(xEnd + right, yEnd));
-							horizontalConfiguration.ShapeRendering = ShapeRendering.Rendering;
+							horizontalConfiguration.ShapeRendering = ShapeRendering.crispEdges;
 							horizontalConfiguration.StrokeWidth = horizontalProperty.StrokeWidth;
 							horizontalConfiguration.Color = horizontalProperty.Color;
 							if (horizontalProperty.LineType.Equals("Dashed")) {

@@ -23,7 +23,7 @@ namespace translator.processors.cdxml
 		/// <summary>Organize data from the element and environment to prepare the generation of the output form.</summary>
 		protected override void Process()
 		{
-			CDXMLEnvironment cdxmlenvironment=((CDXMLEnvironment) Environment);
+			CDXMLEnvironment cdxmlenvironment=((CDXMLEnvironment)(object) Environment);
 			IShapeBuilderConfiguration wavyConfiguration;
 			List<ParsedElement> crossBonds;
 			
@@ -71,7 +71,7 @@ namespace translator.processors.cdxml
 		/// <returns>List of IShapeBuilderConfiguration modified if a crossBond affect those.</returns>
 		private List<IShapeBuilderConfiguration> CrossWavyBondProcess(List<IShapeBuilderConfiguration> configurations, ParsedElement crossBond)
 		{
-			CDXMLEnvironment cdxMLEnvironment=(CDXMLEnvironment) Environment;
+			CDXMLEnvironment cdxMLEnvironment=(CDXMLEnvironment)(object) Environment;
 			List<IShapeBuilderConfiguration> modifiedConfigurations=null;
 			// if the crossBond has the B attribute
 			if (crossBond.HasAttribute("B"))

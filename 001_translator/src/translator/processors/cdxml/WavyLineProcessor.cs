@@ -31,7 +31,7 @@ namespace translator.processors.cdxml
             Point endPoint = ParseCoords(element.GetAttribute("Tail3D"),element);
             
             // get the segments that will conform the wavy line
-            List<SegmentConfiguration> wavySegments = ((CDXMLEnvironment)Environment).GetWavySegments(beginPoint,endPoint,boldWidth);
+            List<SegmentConfiguration> wavySegments = ((CDXMLEnvironment)(object)Environment).GetWavySegments(beginPoint,endPoint,boldWidth);
 
             // build the path configuration from the segments found.
             SplineConfiguration wavyLine=new SplineConfiguration(wavySegments);

@@ -31,7 +31,7 @@ namespace translator.processors.cdxml
 		/// <summary>Organize data from the element and environment to prepare the generation of the output form.</summary>
 		protected override void Process()
 		{
-			CDXMLEnvironment cdxmlenvironment=((CDXMLEnvironment) Environment);
+			CDXMLEnvironment cdxmlenvironment=((CDXMLEnvironment)(object) Environment);
 			IShapeBuilderConfiguration resultingConfiguration=null;
 			List<IShapeBuilderConfiguration> hashLines=new List<IShapeBuilderConfiguration>();
 			
