@@ -36,7 +36,16 @@ namespace translator.test
 			
             userHome = System.Environment.GetEnvironmentVariable(USER_HOME);
 
-			configurationFilePath = "c:\\examples" + "\\" + FILE_CONFIGURATION;
+			// Each option is followed by its value: -c configuration file, -d DTD, -s source file or
+			// folder. What is not given is looked for in the user's home folder.
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				if (args[i] == ARG_CONFIGURATION) configurationFilePath = args[i + 1];
+				else if (args[i] == ARG_DTD) dtdFilePath = args[i + 1];
+				else if (args[i] == ARG_SOURCE) source = args[i + 1];
+			}
+			configurationFilePath = configurationFilePath ?? System.IO.Path.Combine(userHome, FILE_CONFIGURATION);
+			source = source ?? System.IO.Path.Combine(userHome, SOURCE);
 
             // These variables are set for this process only, and must be set before any conversion
             // so the engine reads the XML domain configuration.
@@ -44,7 +53,7 @@ namespace translator.test
 			System.Environment.SetEnvironmentVariable("file.configuration.path", configurationFilePath);
 
             // SVG conversion
-			string dirPath = "C:\\example\\examples\\text\\tnrgrek.cdxml";
+			string dirPath = source;
 			CDXMLConverter converter = new CDXMLConverter();
 			// The extension check is case-sensitive for these two spellings only; any other path
 			// is treated as a directory.
@@ -54,9 +63,9 @@ namespace translator.test
 			}
 			else
 			{
-				// Searches the whole tree, so every .cdxml file under the directory is converted,
-				// in the order the file system returns.
-				string[] realPaths = System.IO.Directory.GetFiles(dirPath, "*.cdxml", System.IO.SearchOption.AllDirectories);
+				// Searches the whole tree in the order the file system returns; the converter takes
+				// the .cdxml and .CDXML files among them.
+				string[] realPaths = System.IO.Directory.GetFiles(dirPath, "*", System.IO.SearchOption.AllDirectories);
 				for (int i = 0; i < realPaths.Length; i++)
 				{
 					converter.Convert(realPaths[i]);
