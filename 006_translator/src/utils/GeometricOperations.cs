@@ -31,6 +31,11 @@ namespace translator.utils
 		/// </summary>
 		private const double VALUE_DEGREES = 180 / System.Math.PI;
 		
+		/// <summary> Thirty degrees in radians
+		/// 
+		/// </summary>
+		public const double THIRTY_DEGREE_RADIAN_VALUE = System.Math.PI / 6;
+		
 		public static double DegreesToRadians(double angleInDegrees)
 		{
 			double result= angleInDegrees * VALUE_RADIANS;

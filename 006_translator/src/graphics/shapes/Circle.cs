@@ -12,6 +12,11 @@ namespace translator.graphics.shapes
 		#region Member Variables
 
 		/// <summary>
+		/// Index of the center in the shape's points.
+		/// </summary>
+		private const int CENTER = 0;
+
+		/// <summary>
 		/// Stores the radius length.
 		/// </summary>
 		private double myRadius;

@@ -9,6 +9,12 @@ namespace translator.graphics.shapes
     /// </summary>
 	public class CubicCurve : QuadraticCurve
 	{
+		/// <summary>
+		/// Index of the second control point in the shape's points, after begin (0), end (1) and
+		/// the first control point (2).
+		/// </summary>
+		private const int END_HANDLE = 3;
+
 		#region Constructors
 
 		public CubicCurve()

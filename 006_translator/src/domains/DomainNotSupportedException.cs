@@ -1,0 +1,13 @@
+using System;
+
+namespace translator.domains
+{
+    /// <summary>
+    /// Occurs when no configured domain accepts a source.
+    /// </summary>
+    [Serializable()]
+    public class DomainNotSupportedException : TranslatorException
+    {
+        public DomainNotSupportedException(string message) : base(message) {}
+    }
+}
