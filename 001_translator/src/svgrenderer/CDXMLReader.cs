@@ -4,7 +4,6 @@ using translator;
 using translator.cddom;
 using translator.cdxml;
 using translator.domains;
-using translator.globalization;
 using translator.sources;
 using translator.sources.impl;
 using translator.utils;

@@ -6,7 +6,6 @@ using System.Xml;
 using translator;
 using translator.cddom;
 using translator.cddom.properties;
-using translator.globalization;
 using translator.graphics;
 using translator.graphics.shapes;
 

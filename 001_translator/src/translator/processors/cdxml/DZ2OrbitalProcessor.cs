@@ -4,7 +4,6 @@ namespace translator.processors.cdxml
     using translator.graphics.shapes.builders.configurations;
     using System.Collections.Generic;
     using utils;
-    using translator.chemdraw;
     using translator.graphics.gradients;
 
     public class DZ2OrbitalProcessor<E> : OrbitalProcessor<E> where E : translator.Environment

@@ -4,7 +4,6 @@ namespace translator.processors.cdxml
     using System.Collections.Generic;
     using utils;
     using translator.cdxml;
-    using translator.chemdraw;
     using translator.graphics.shapes.builders.configurations;
 
     /// <summary>

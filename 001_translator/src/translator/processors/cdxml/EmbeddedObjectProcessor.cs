@@ -5,7 +5,6 @@ namespace translator.processors.cdxml
     using translator;
     using translator.graphics.shapes.builders.configurations;
     using utils;
-    using translator.chemdraw;
 
     public class EmbeddedObjectProcessor<E> : GraphicProcessor<E> where E : translator.Environment
     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using translator.cdxml;
 using translator.graphics.shapes.builders.configurations;
-using translator.ops.cdxml;
 using translator.utils;
 
 namespace translator.processors.cdxml

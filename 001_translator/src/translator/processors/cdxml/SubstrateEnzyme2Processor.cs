@@ -4,8 +4,6 @@ using System.Text;
 
 using translator;
 using translator.graphics.shapes.builders.configurations;
-using translator.processors.bioshapes;
-using translator.processors.bioshapes.shapes.builders;
 using translator.utils;
 
 namespace translator.processors.cdxml

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using translator.graphics.shapes.builders.configurations;
 using translator.cdxml;
 using translator.utils;
-using translator.domain.cdxml.topology.logical;
-using translator.cdxml.logicalmappers;
 using translator.domain.cdxml;
 
 namespace translator.processors.cdxml

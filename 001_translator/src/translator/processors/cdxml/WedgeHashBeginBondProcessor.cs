@@ -6,8 +6,6 @@ using translator.cdxml;
 using translator.graphics.shapes.builders.configurations;
 using translator.utils;
 using translator.domain.cdxml;
-using translator.domain.cdxml.topology.logical;
-using translator.cdxml.logicalmappers;
 
 namespace translator.processors.cdxml
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using translator.cdxml;
 using translator.graphics.shapes.builders.configurations;
 using translator.utils;
-using translator.domain.cdxml.topology.logical;
-using translator.cdxml.logicalmappers;
 using translator.domain.cdxml;
 
 

@@ -2,7 +2,6 @@ using System;
 using translator;
 using translator.cddom;
 using translator.cddom.properties;
-using translator.globalization;
 using translator.graphics;
 using translator.graphics.shapes;
 using translator.sources;
