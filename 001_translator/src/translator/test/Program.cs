@@ -72,8 +72,9 @@ namespace translator.test
 				}
 			}
 
-			// Keeps the console window open until a key is pressed.
-			Console.ReadKey();
+			// Keeps the console window open until a key is pressed; with no console to read from
+			// (input redirected) there is no key to wait for.
+			if (!Console.IsInputRedirected) Console.ReadKey();
 		}
 	}
 }
