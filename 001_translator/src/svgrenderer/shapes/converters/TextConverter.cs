@@ -91,8 +91,9 @@ namespace svgrenderer.shapes.converters
                 }
             }
 
-            // firstSubscript, firstSuperscript and yPos carry over between runs and characters, so
-            // a shift started in one piece is undone on the next.
+            // firstSubscript, firstSuperscript and yPos carry over between the pieces of a line, so
+            // a shift started in one piece is undone on the next; each line starts unshifted at its
+            // own point.
             Boolean firstElement;
             Boolean firstSubscript = false;
             Boolean firstSuperscript = false;
@@ -103,6 +104,8 @@ namespace svgrenderer.shapes.converters
             foreach (Text t in text.Shapes)
             {
                 firstElement = true;
+                firstSubscript = false;
+                firstSuperscript = false;
 
                 XmlElement tspanText = parentDocument.CreateElement("tspan", parentDocument.NamespaceURI);
                 XmlElement tspanShadow = null;
@@ -120,10 +123,6 @@ namespace svgrenderer.shapes.converters
                 * adjusting the sizes of word spaces (that is, the size of ASCII white space (0x20) and ideographic space
                 * (0x3000)).
                 ***/
-                if (text.Justification == Text.theFullJustification)
-                {
-                    tspanText.SetAttribute("word-spacing", t.WordSpacing.ToString());
-                }
 
                 // per character details
 
@@ -140,6 +139,12 @@ namespace svgrenderer.shapes.converters
                     else
                     {
                         element = parentDocument.CreateElement("tspan", parentDocument.NamespaceURI);
+                    }
+
+                    // Sibling pieces do not inherit from the first one, so each carries the spacing.
+                    if (text.Justification == Text.theFullJustification)
+                    {
+                        element.SetAttribute("word-spacing", t.WordSpacing.ToString());
                     }
 
                     // Fonts and colors are looked up by the piece's zero-based index, passed as a

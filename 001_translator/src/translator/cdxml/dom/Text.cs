@@ -39,6 +39,7 @@ namespace translator.cdxml.dom {
         
         public t() {
             this.visibleField = "yes";
+            this.justificationField = "Left";
         }
         
         [System.Xml.Serialization.XmlElementAttribute("objecttag", typeof(objecttag))]
