@@ -685,7 +685,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				result = lineWidth;
 			else if (display.Equals("HollowWedgeEnd"))
 				result = hashWidth;
-			else if (display.Equals("Wavy"))
+			// A wavy bond of order 2 is drawn as two crossed thin lines, so it meets its atoms
+			// with the line width; a single wavy bond is as wide as its waves.
+			else if (display.Equals("Wavy") && !bond.GetAttribute("Order").Equals(DoubleBondOrder))
 				result = boldWidth;
 			else
 				result = lineWidth;
@@ -727,7 +729,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				result = lineWidth;
 			else if (display.Equals("HollowWedgeBegin"))
 				result = hashWidth;
-			else if (display.Equals("Wavy"))
+			// A wavy bond of order 2 is drawn as two crossed thin lines, so it meets its atoms
+			// with the line width; a single wavy bond is as wide as its waves.
+			else if (display.Equals("Wavy") && !bond.GetAttribute("Order").Equals(DoubleBondOrder))
 				result = boldWidth;
 			else
 				result = lineWidth;
