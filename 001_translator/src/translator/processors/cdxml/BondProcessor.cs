@@ -1890,6 +1890,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				}
 			}
 		}
+		// The path outlines an area, so it is closed: a region of an open figure is empty
+		// where GDI+ is libgdiplus.
+		result.CloseFigure();
 		return result;
 	}
 
@@ -1915,8 +1918,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 		listOfPoints.Add(leftBondJoinPointEnd);
 		listOfPoints.Add(centerBondJoinPointEnd);
 		listOfPoints.Add(rightBondJoinPointEnd);
-		// The six points are chained into a single open path in the listed order, and the Region
-		// fills it as a closed polygon.
+		// The six points are chained into a single path in the listed order, closed into a polygon.
 		System.Drawing.Drawing2D.GraphicsPath resultPath = CreateGraphicsPath(listOfPoints);
 		return new System.Drawing.Region(resultPath);
 	}
@@ -1980,6 +1982,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 					}
 				}
 			}
+			path.CloseFigure();
 			result = new System.Drawing.Region(path);
 		}
 		else if (configuration is CompositeShapeConfiguration)
