@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using translator;
+using translator.cdxml;
+using translator.graphics.shapes.builders.configurations;
+using translator.processors.cdxml;
+using translator.sources.impl;
+using translator.utils;
+using Xunit;
+using Point = translator.utils.Point;
+
+namespace Tests
+{
+    // The environment is one shared instance that every parse fills, so these tests do not run
+    // beside the other tests that parse.
+    [Collection("translator domain configuration")]
+    public class CdxmlEnvironmentTests
+    {
+        private const string Header =
+            "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><CDXML BoundingBox=\"0 0 200 200\" LabelFont=\"3\" LabelSize=\"10\" " +
+            "LabelFace=\"96\" CaptionFont=\"3\" CaptionSize=\"10\" HashSpacing=\"2.5\" MarginWidth=\"1.6\" LineWidth=\"0.6\" " +
+            "BoldWidth=\"2\" BondLength=\"14.4\" BondSpacing=\"18\"><colortable><color r=\"1\" g=\"1\" b=\"1\"/>" +
+            "<color r=\"0\" g=\"0\" b=\"0\"/></colortable><fonttable><font id=\"3\" charset=\"iso-8859-1\" name=\"Arial\"/>" +
+            "</fonttable><page id=\"1\" BoundingBox=\"0 0 540 720\"><fragment id=\"2\">";
+        private const string Footer = "</fragment></page></CDXML>";
+
+        private CDXMLParser parser;
+
+        private CDXMLEnvironment Environment
+        {
+            get { return (CDXMLEnvironment)CDXMLEnvironment.Instance; }
+        }
+
+        // Parses the fragment body and returns the elements of the page by id.
+        private Dictionary<string, ParsedElement> Parse(string fragment)
+        {
+            parser = new CDXMLParser();
+            parser.Source = new StreamImpl(new MemoryStream(Encoding.UTF8.GetBytes(Header + fragment + Footer)));
+            parser.Parse();
+            ParsedPage page = (ParsedPage)parser.Structure.GetElements()[0];
+            return page.Elements.OfType<ParsedElement>().ToDictionary(e => e.Id);
+        }
+
+        // Runs the element through the processor the factory gives it, as Translator does.
+        private IShapeBuilderConfiguration Process(ParsedElement element)
+        {
+            return parser.ProcessorFactory.GetProcessor(element).GetResultingConfiguration();
+        }
+
+        private static List<Point> OutlinePoints(IShapeBuilderConfiguration configuration)
+        {
+            List<Point> points = new List<Point>();
+            foreach (IShapeBuilderConfiguration part in ((CompositeShapeConfiguration)configuration).Configurations)
+            {
+                if (part is SplineConfiguration)
+                {
+                    points.AddRange(((SplineConfiguration)part).Segments.SelectMany(s => new[] { s.BeginPoint, s.EndPoint }));
+                }
+            }
+            return points;
+        }
+
+        private static void AssertNear(Point expected, Point actual)
+        {
+            Assert.True(GeometricOperations.Distance(expected, actual) < 1e-3, "expected " + expected + ", got " + actual);
+        }
+
+        [Fact]
+        public void BondsMeetingAtAnAtomAreMiteredAndAFreeEndIsSquare()
+        {
+            // A zigzag bent by 120 degrees at atom 2.
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"40 60\"/><n id=\"2\" p=\"52.47 52.8\"/><n id=\"3\" p=\"64.94 60\"/>" +
+                "<b id=\"10\" B=\"1\" E=\"2\"/><b id=\"11\" B=\"2\" E=\"3\"/>");
+
+            // Both outlines turn the corner on the bisector, half the line width divided by sin 60
+            // degrees above and below the atom, so they meet without gap or overlap.
+            double miter = 0.3 / Math.Sin(Math.PI / 3);
+            Point outer = new Point(52.47, 52.8 - miter);
+            Point inner = new Point(52.47, 52.8 + miter);
+            JoinPointResult first = Environment.GetBondJoinPointEndResults("10");
+            JoinPointResult second = Environment.GetBondJoinPointBeginResults("11");
+            // Left and right are seen from the atom along each bond.
+            AssertNear(outer, first.Left);
+            AssertNear(inner, first.Right);
+            AssertNear(inner, second.Left);
+            AssertNear(outer, second.Right);
+
+            // The lone end at atom 1 is cut square: its corners lie half a line width either side.
+            JoinPointResult free = Environment.GetBondJoinPointBeginResults("10");
+            Assert.Equal(0.3, GeometricOperations.Distance(free.Left, new Point(40, 60)), 6);
+            Assert.Equal(0.3, GeometricOperations.Distance(free.Right, new Point(40, 60)), 6);
+            Assert.Equal(0, (free.Left.X - free.Right.X) * 12.47 + (free.Left.Y - free.Right.Y) * -7.2, 6);
+
+            // The solid bond's outline runs through the mitred corners.
+            List<Point> outline = OutlinePoints(Process(elements["10"]));
+            Assert.Contains(outline, p => GeometricOperations.Distance(p, outer) < 1e-3);
+            Assert.Contains(outline, p => GeometricOperations.Distance(p, inner) < 1e-3);
+        }
+
+        [Fact]
+        public void JoinedBondsAtEachEndAndDoubleBondCountsFollowTheDocument()
+        {
+            // An earlier document with the same ids must leave nothing behind.
+            Parse("<n id=\"1\" p=\"0 0\"/><n id=\"2\" p=\"10 0\"/><n id=\"3\" p=\"0 10\"/>" +
+                "<b id=\"10\" B=\"1\" E=\"2\"/><b id=\"11\" B=\"1\" E=\"3\"/>");
+
+            // 1-2=3=4 with a branch 2-5: atom 3 sits between two double bonds.
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"40 60\"/><n id=\"2\" p=\"52.47 52.8\"/><n id=\"3\" p=\"64.94 60\"/>" +
+                "<n id=\"4\" p=\"77.41 52.8\"/><n id=\"5\" p=\"52.47 38.4\"/>" +
+                "<b id=\"10\" B=\"1\" E=\"2\"/><b id=\"11\" B=\"2\" E=\"3\" Order=\"2\"/>" +
+                "<b id=\"12\" B=\"3\" E=\"4\" Order=\"2\"/><b id=\"13\" B=\"2\" E=\"5\"/>");
+
+            Assert.Equal(new[] { "10" }, Environment.GetJoinedBonds("1").Select(b => b.Id));
+            Assert.Equal(new[] { "10", "11", "13" }, Environment.FindBeginJoinedBonds(elements["11"]).Select(b => b.Id));
+            Assert.Equal(new[] { "11", "12" }, Environment.FindEndJoinedBonds(elements["11"]).Select(b => b.Id));
+            Assert.False(Environment.IsBeginJoined(elements["10"]));
+            Assert.True(Environment.IsEndJoined(elements["10"]));
+
+            Assert.Equal(1, Environment.CountDoubleBonds("2"));
+            Assert.Equal(2, Environment.CountDoubleBonds("3"));
+            Assert.Equal(0, Environment.CountDoubleBonds("1"));
+            // Both double bonds at the allene atom are centred on their atoms.
+            Assert.True(Environment.IsAllene("3"));
+            Assert.False(Environment.IsAllene("2"));
+            Assert.Equal(2, BondProcessor<CDXMLEnvironment>.CalculateDoublePosition(elements["11"]));
+        }
+
+        [Fact]
+        public void ALabelsTextAreaIsWhereTheLabelIsAndItsBondsStopShortOfIt()
+        {
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"55.06 100\"/><n id=\"7\" p=\"67.53 107.2\"><t id=\"8\" p=\"64.03 110.7\" " +
+                "BoundingBox=\"64.03 103.6 71.03 110.8\"><s font=\"3\" size=\"10\" face=\"96\">N</s></t></n>" +
+                "<b id=\"20\" B=\"1\" E=\"7\"/>");
+
+            ParsedElement label = Environment.GetAttachedText("7");
+            Region area = Environment.CreateAreaFromCompositeText(Environment.getCompositeTextConfiguration(label.Id));
+            RectangleF bounds;
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                bounds = area.GetBounds(graphics);
+            }
+            // The glyph N stands on the baseline at 110.7 inside the box the file gives its label.
+            Assert.InRange(bounds.Left, 64.03, 65.5);
+            Assert.InRange(bounds.Right, 69.5, 71.03);
+            Assert.InRange(bounds.Top, 102.6, 104.6);
+            Assert.Equal(110.7, bounds.Bottom, 1);
+
+            // The bond ends before the label, at least the margin away from its glyph.
+            List<Point> outline = OutlinePoints(Process(elements["20"]));
+            Assert.All(outline, p => Assert.True(p.X < bounds.Left - 1.0, p + " reaches into the label"));
+            Assert.Contains(outline, p => p.X > bounds.Left - 4);
+        }
+
+        [Fact]
+        public void ABondCrossedByAnotherLeavesAGapUnderIt()
+        {
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"40 60\"/><n id=\"2\" p=\"70 60\"/><n id=\"3\" p=\"55 45\"/><n id=\"4\" p=\"55 75\"/>" +
+                "<b id=\"10\" Z=\"5\" B=\"1\" E=\"2\" CrossingBonds=\"11\"/><b id=\"11\" Z=\"6\" B=\"3\" E=\"4\" CrossingBonds=\"10\"/>");
+
+            IShapeBuilderConfiguration under = Process(elements["10"]);
+            IShapeBuilderConfiguration over = Process(elements["11"]);
+
+            // The bond on top is whole; the one under it is cut in two, clear of the top bond by
+            // its margin on either side.
+            Assert.Null(Environment.GetCrossBonds("11"));
+            Assert.Equal(new[] { "11" }, Environment.GetCrossBonds("10").Select(b => b.Id));
+            List<IShapeBuilderConfiguration> pieces = ((CompositeShapeConfiguration)((CompositeShapeConfiguration)under).Configurations[0]).Configurations;
+            Assert.Equal(2, pieces.Count);
+            List<Point> outline = OutlinePoints(((CompositeShapeConfiguration)under).Configurations[0]);
+            Assert.DoesNotContain(outline, p => Math.Abs(p.X - 55) < 0.3 + 1.6 - 0.15);
+            Assert.Contains(outline, p => Math.Abs(p.X - 40) < 0.15);
+            Assert.Contains(outline, p => Math.Abs(p.X - 70) < 0.15);
+            List<Point> top = OutlinePoints(over);
+            Assert.Contains(top, p => Math.Abs(p.Y - 45) < 1e-6);
+            Assert.Contains(top, p => Math.Abs(p.Y - 75) < 1e-6);
+        }
+
+        [Fact]
+        public void ADoubleBondDrawsItsSecondLineABondSpacingAwayAndAWedgeIsAFilledTriangle()
+        {
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"40 60\"/><n id=\"2\" p=\"54.4 60\"/><n id=\"3\" p=\"40 90\"/><n id=\"4\" p=\"54.4 90\"/>" +
+                "<b id=\"10\" B=\"1\" E=\"2\" Order=\"2\" DoublePosition=\"Right\"/><b id=\"11\" B=\"3\" E=\"4\" Display=\"WedgeBegin\"/>");
+
+            // The spacing is 18 percent of the bond's length, and the right side of a bond drawn
+            // to +x is up the page (y grows downwards).
+            CompositeShapeConfiguration doubleBond = (CompositeShapeConfiguration)Process(elements["10"]);
+            SegmentConfiguration second = doubleBond.Configurations.OfType<SegmentConfiguration>().Single();
+            Assert.Equal(60 - 14.4 * 0.18, second.BeginPoint.Y, 6);
+            Assert.Equal(60 - 14.4 * 0.18, second.EndPoint.Y, 6);
+            Assert.Equal(0.6, second.StrokeWidth, 6);
+            Assert.All(OutlinePoints(doubleBond), p => Assert.InRange(p.Y, 59.7 - 1e-6, 60.3 + 1e-6));
+
+            // A wedge is one filled outline, a line width across at its begin atom and one and a
+            // half bold widths across at its end.
+            CompositeShapeConfiguration wedge = (CompositeShapeConfiguration)Process(elements["11"]);
+            Assert.True(wedge.IsFill);
+            List<Point> outline = OutlinePoints(wedge);
+            Assert.Equal(0.6, outline.Where(p => Math.Abs(p.X - 40) < 1e-6).Max(p => p.Y) - outline.Where(p => Math.Abs(p.X - 40) < 1e-6).Min(p => p.Y), 6);
+            Assert.Equal(3.0, outline.Where(p => Math.Abs(p.X - 54.4) < 1e-6).Max(p => p.Y) - outline.Where(p => Math.Abs(p.X - 54.4) < 1e-6).Min(p => p.Y), 6);
+        }
+    }
+}
