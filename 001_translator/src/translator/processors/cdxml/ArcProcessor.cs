@@ -873,7 +873,8 @@ namespace translator.processors.cdxml {
 			bool hasAngularSize = Element.HasAttribute("AngularSize");
 			bool hasArrowheadHead = Element.HasAttribute("ArrowheadHead");
 			bool hasArrowheadTail = Element.HasAttribute("ArrowheadTail");
-			Point midPoint = GetMidPoint(hasAngularSize, CreateArc(arrowStart, arrowCenter, angularSize, 
+			// A straight arrow has no centre to build an arc around; its middle needs no spline.
+			Point midPoint = GetMidPoint(hasAngularSize, !hasAngularSize ? null : CreateArc(arrowStart, arrowCenter, angularSize, 
 			                                                        MAJOR_AXIS_ANGLE_OFFSET, hasArrowheadHead, hasArrowheadTail));
 
 			double arcDeltaX = arrowStart.X - arrowEnd.X;

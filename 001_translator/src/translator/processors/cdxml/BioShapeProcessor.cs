@@ -402,6 +402,12 @@ namespace translator.processors.cdxml
             {
                 fillType = Element.GetAttribute("FillType");
             }
+            else
+            {
+                // The fill code compares the fill type without a null check; a shape saved
+                // without one (DNA, helix protein, membranes) has the plain type "None".
+                fillType = "None";
+            }
 
             if (Element.HasAttribute("LineType"))
             {

@@ -143,10 +143,10 @@ namespace translator.processors.cdxml
         {
             /**
           * Validate if values (parameters) are not user defined in CDXML
-          * If there are none, set default (predefined) values
+          * Parts without a curve of their own get default (predefined) values
           */
 
-            if (!(Element.GetElements("Curve").Count > 0))
+            if (helixCurveParameters.Count < pipesNumber * 2)
             {
                 String fillType = "", lineType = "";
                 int fadePercent = -1;
@@ -167,7 +167,7 @@ namespace translator.processors.cdxml
                 }
 
                 //x--For each segment--x (pipesNumber * 2 cyilinders) set same values 
-                for (int temp = 0; temp < pipesNumber * 2; temp++)
+                for (int temp = helixCurveParameters.Count; temp < pipesNumber * 2; temp++)
                 {
                     CurveParameters parameters = new CurveParameters();
                     parameters.Color = Color;

@@ -46,6 +46,11 @@ namespace translator.processors.cdxml {
                 List<utils.Point> points = ParsePoints(element.GetAttribute("BoundingBox"), element);
                 majorAxisEnd = points[0];
                 minorAxisEnd = points[1];
+                // Without a Center3D, the lobes of the p, hybrid and d orbitals grow from the
+                // second point, the atom.
+                if (center == null) {
+                    center = points[1];
+                }
             }
             if (element.HasAttribute("OvalType")) {
                 ovalType = element.GetAttribute("OvalType");

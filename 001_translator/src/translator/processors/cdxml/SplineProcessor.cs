@@ -21,8 +21,8 @@ namespace translator.processors.cdxml
         protected const double DEG_TO_RAD_FACTOR = Math.PI / 180;
 
         /// <summary>
-        /// Arrowhead proportions of a curve, in line widths. The parsed curve carries no head
-        /// sizes, so the document defaults of an arrowhead apply: HeadSize 1000,
+        /// Arrowhead proportions of a curve, in widths of its drawn line. The parsed curve carries
+        /// no head sizes, so the document defaults of an arrowhead apply: HeadSize 1000,
         /// ArrowheadCenterSize 875 and ArrowheadWidth 250, in hundredths.
         /// </summary>
         private const double ARROWHEAD_LENGTH = 10;
@@ -267,9 +267,9 @@ namespace translator.processors.cdxml
                                                        List<SplineConfiguration> curves)
         {
             double angle = GeometricOperations.Angle(handle, tip);
-            double length = ARROWHEAD_LENGTH * LineWidth;
-            double centerSize = ARROWHEAD_CENTER_SIZE * LineWidth;
-            double width = ARROWHEAD_WIDTH * LineWidth;
+            double length = ARROWHEAD_LENGTH * Width;
+            double centerSize = ARROWHEAD_CENTER_SIZE * Width;
+            double width = ARROWHEAD_WIDTH * Width;
             Point endPoint = GeometricOperations.Offset(tip, angle, -length);
             Point basePoint = GeometricOperations.Offset(tip, angle, -centerSize);
             bool leftSide = headType.Equals("HalfLeft");
