@@ -253,16 +253,37 @@ namespace translator.processors.cdxml
             return new CompositeShapeConfiguration("CentroidFromPoints", segments);
         }
 
+        /// <summary>
+        /// The line through the centroid of the basis points, along the first-to-last direction,
+        /// over the span of the points' projections, lengthened by LINE_INFLATE_FACTOR of that
+        /// span at each end.
+        /// </summary>
         private SegmentConfiguration CreateLine()
         {
-            SegmentConfiguration line = null;
-            return line;
+            rkOffset = CalculateCentroidCenter();
+            rkDirection = new Vector(basisElementsPosition[basisElementsPosition.Count - 1].Substract(basisElementsPosition[0])).Normalize();
+            double low = 0d;
+            double high = 0d;
+            foreach (Point position in basisElementsPosition)
+            {
+                double along = position.Substract(rkOffset).DotProduct(rkDirection);
+                low = Math.Min(low, along);
+                high = Math.Max(high, along);
+            }
+            double inflate = (high - low) * LINE_INFLATE_FACTOR;
+            return new SegmentConfiguration(rkOffset.Add(rkDirection.ByScalar(low - inflate)), rkOffset.Add(rkDirection.ByScalar(high + inflate)));
         }
 
+        /// <summary>
+        /// The plane through the centroid of the basis points, with the unit normal of the first
+        /// three, drawn as the rectangle round the points that CalcCornersFromObjects builds.
+        /// </summary>
         private SplineConfiguration CreatePlane()
         {
-            SplineConfiguration plane = null;
-            return plane;
+            rkOffset = CalculateCentroidCenter();
+            Point first = basisElementsPosition[0];
+            rkNormal = new Vector(GeometricOperations.CrossProduct(basisElementsPosition[1].Substract(first), basisElementsPosition[2].Substract(first))).Normalize();
+            return CalcCornersFromObjects(rkOffset, rkNormal);
         }
 
         /// <summary>
