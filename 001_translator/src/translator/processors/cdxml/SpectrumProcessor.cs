@@ -238,7 +238,7 @@ namespace translator.processors.cdxml
 						);
 					
 					text.AddPart(
-						Convert.ToString((int)x),
+						Convert.ToString(Math.Round(x, decimals)),
 						labelFont,
 						fgColor
 					);
@@ -288,24 +288,24 @@ namespace translator.processors.cdxml
 
 				for (double y = first; y <= maxY; y += delta)
 				{
-					Point physicalSegmentEnd = new Point(minX, YLogicalToyPhysical(y));
+					Point physicalSegmentEnd = new Point(minX, YLogicalToyPhysical(yHigh - y + yMin));
 					Point physicalSegmentStart;
 
-					if (y % deltaLong < 0.1 * deltaLong)//y mod deltaLong is zero
+					if (Math.Abs(Math.IEEERemainder(y, deltaLong)) < 0.1 * deltaLong)//y mod deltaLong is zero
 					{
-						physicalSegmentStart = new Point(minX - GetYTickLengthLong() / 4, YLogicalToyPhysical(y));
+						physicalSegmentStart = new Point(minX - GetYTickLengthLong() / 4, YLogicalToyPhysical(yHigh - y + yMin));
 
 						CompositeTextConfiguration label = new CompositeTextConfiguration();
 						TextConfiguration text = new TextConfiguration(
 							minX - GetYTickLengthLong() / 4,
-							YLogicalToyPhysical(y) + fontHeight / 2,
+							YLogicalToyPhysical(yHigh - y + yMin) + fontHeight / 2,
 							1
 						);
 						
-						// The label shows maxY - y because plotted values are flipped vertically.
-						double yValue = maxY - y;
+						// y runs over round values, placed where the flipped curve draws them.
+						double yValue = y;
 						text.AddPart(
-							Convert.ToString((int)yValue),
+							Convert.ToString(Math.Round(yValue, decimals)),
 							labelFont,
 							fgColor
 						);
@@ -316,7 +316,7 @@ namespace translator.processors.cdxml
 					}
 					else
 					{
-						physicalSegmentStart = new Point(minX - GetYTickLengthShort() / 4, YLogicalToyPhysical(y));
+						physicalSegmentStart = new Point(minX - GetYTickLengthShort() / 4, YLogicalToyPhysical(yHigh - y + yMin));
 					}
 					SegmentConfiguration tick = new SegmentConfiguration(
 						physicalSegmentStart, physicalSegmentEnd
@@ -502,7 +502,7 @@ namespace translator.processors.cdxml
 			}
 			// Example: 37 gives i=1 and d=10. Since 37 is below 50, the result is 20. For input 0
 			// the result is {0,0}.
-			i = (int)(0.1 + Math.Floor(Math.Log10(inputNumber)));
+			i = (int)Math.Floor(0.1 + Math.Floor(Math.Log10(inputNumber)));
 			d = Math.Pow(10, i);
 
 			if (inputNumber < 2 * d)
@@ -589,11 +589,11 @@ namespace translator.processors.cdxml
 			yPhysicalLow = beginPoint.Y;
 			yPhysicalHigh = endPoint.Y;
 
-			// These are seeds for the min/max scan in Process. yHigh starts at 0, so the scanned
-			// maximum is never below 0.
+			// These are seeds for the min/max scan in Process. yLow and yHigh start at 0, so the
+			// scanned range always holds 0, the baseline the values are flipped and drawn from.
 			xLow = Double.MaxValue;
 			xHigh = 0;
-			yLow = Double.MaxValue;
+			yLow = 0;
 			yHigh = 0;
 			xRatio = 0;
 			yRatio = 0;
