@@ -2310,11 +2310,19 @@ namespace translator.cdxml
                     }
                 }
                 string[] boundingBoxString = page.BoundingBox.Split(' ');
+                // A table page's box is in its own coordinates, which BoundsInParent places in the
+                // parent, like the page's children.
+                double pageXOffset = xOffsetValue;
+                double pageYOffset = yOffsetValue;
+                if (page.BoundsInParent != null) {
+                    pageXOffset += double.Parse(page.BoundsInParent.Split(' ')[BOUNDINGBOX_LEFT]);
+                    pageYOffset += double.Parse(page.BoundsInParent.Split(' ')[BOUNDINGBOX_TOP]);
+                }
                 // assign x1 as minx, x2 as maxx, y1 as miny, and y2 as maxy
-                parsedPage.X1 = double.Parse(boundingBoxString[BOUNDINGBOX_LEFT]) + xOffsetValue + leftWidth;
-                parsedPage.Y1 = double.Parse(boundingBoxString[BOUNDINGBOX_TOP]) + yOffsetValue + topWidth;
-                parsedPage.X2 = double.Parse(boundingBoxString[BOUNDINGBOX_RIGHT]) + xOffsetValue - rightWidth;
-                parsedPage.Y2 = double.Parse(boundingBoxString[BOUNDINGBOX_BOTTOM]) + yOffsetValue - bottomWidth;
+                parsedPage.X1 = double.Parse(boundingBoxString[BOUNDINGBOX_LEFT]) + pageXOffset + leftWidth;
+                parsedPage.Y1 = double.Parse(boundingBoxString[BOUNDINGBOX_TOP]) + pageYOffset + topWidth;
+                parsedPage.X2 = double.Parse(boundingBoxString[BOUNDINGBOX_RIGHT]) + pageXOffset - rightWidth;
+                parsedPage.Y2 = double.Parse(boundingBoxString[BOUNDINGBOX_BOTTOM]) + pageYOffset - bottomWidth;
                 // SetPageProperties passes null through, so a top-level page (superElement null)
                 // is not affected.
                 superElement = (ParsedElement)SetPageProperties(superElement);
