@@ -651,9 +651,14 @@ namespace translator.cdxml
         public List<Point> GetPerimeterOfShape(Region region)
         {
             List<Point> perimeter = new List<Point>();
-            foreach (PointF point in new RegionToGraphicsPath(region).GetGraphicsPath().PathPoints)
+            GraphicsPath path = new RegionToGraphicsPath(region).GetGraphicsPath();
+            // An empty path has no point array to read.
+            if (path.PointCount > 0)
             {
-                perimeter.Add(new Point(point.X, point.Y));
+                foreach (PointF point in path.PathPoints)
+                {
+                    perimeter.Add(new Point(point.X, point.Y));
+                }
             }
             return perimeter;
         }
@@ -704,6 +709,10 @@ namespace translator.cdxml
         {
             List<List<Point>> loops = new List<List<Point>>();
             GraphicsPath path = new RegionToGraphicsPath(region).GetGraphicsPath();
+            if (path.PointCount == 0)
+            {
+                return loops;
+            }
             PointF[] points = path.PathPoints;
             byte[] types = path.PathTypes;
             List<Point> loop = new List<Point>();
