@@ -7,7 +7,7 @@ namespace GdiPlusHelper.Dom
 {
     /// <summary>
     /// Turns a GDI+ Region into a GraphicsPath that outlines it. The region is read as its scans
-    /// (the rectangles GDI+ splits it into) at a tenth of a unit, the boundary of their union is
+    /// (the rectangles GDI+ splits it into) at a tenth of a unit (coarser for a large region), the boundary of their union is
     /// traced into closed loops, and the stair steps of slanted and curved edges are straightened
     /// again. Every loop becomes one closed figure whose last point repeats its first, so a reader
     /// that stops a figure at the point marked CloseSubpath has every corner before it. Outer
@@ -15,8 +15,14 @@ namespace GdiPlusHelper.Dom
     /// </summary>
     public class RegionToGraphicsPath
     {
-        /// <summary>Scans are taken at this many steps per unit.</summary>
+        /// <summary>Scans are taken at this many steps per unit where the region is small enough.</summary>
         private const float SCALE = 10;
+
+        /// <summary>
+        /// libgdiplus rasterises a path region into at most 262144 bytes, a bit per pixel, and
+        /// gives no scans beyond; a larger region is read at a coarser step to stay within it.
+        /// </summary>
+        private const double MAX_SCAN_PIXELS = 2000000;
 
         /// <summary>Stair steps closer than this (in steps) to a straight line are merged into it.</summary>
         private const double TOLERANCE = 1.0;
@@ -31,9 +37,27 @@ namespace GdiPlusHelper.Dom
         public GraphicsPath GetGraphicsPath()
         {
             GraphicsPath path = new GraphicsPath(FillMode.Winding);
-            Matrix scale = new Matrix();
-            scale.Scale(SCALE, SCALE);
-            foreach (List<PointF> loop in TraceOutline(myRegion.GetRegionScans(scale)))
+            RectangleF bounds;
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                bounds = myRegion.GetBounds(graphics);
+            }
+            float steps = SCALE;
+            double area = (bounds.Width + 1) * (bounds.Height + 1);
+            if (area * SCALE * SCALE > MAX_SCAN_PIXELS)
+            {
+                steps = (float)Math.Sqrt(MAX_SCAN_PIXELS / area);
+            }
+            RectangleF[] scans = GetScans(steps);
+            // The shapes the region was combined from may be larger than the region itself; while
+            // they are too large to rasterise, no scans come back, and a coarser step is tried.
+            while (scans.Length == 0 && steps > 1)
+            {
+                steps = Math.Max(1, steps / 2);
+                scans = GetScans(steps);
+            }
+            foreach (List<PointF> loop in TraceOutline(scans))
             {
                 List<PointF> corners = Simplify(loop);
                 if (corners.Count < 3)
@@ -44,13 +68,20 @@ namespace GdiPlusHelper.Dom
                 for (int i = 0; i <= corners.Count; i++)
                 {
                     PointF corner = corners[i % corners.Count];
-                    points[i] = new PointF(corner.X / SCALE, corner.Y / SCALE);
+                    points[i] = new PointF(corner.X / steps, corner.Y / steps);
                 }
                 path.StartFigure();
                 path.AddLines(points);
                 path.CloseFigure();
             }
             return path;
+        }
+
+        private RectangleF[] GetScans(float steps)
+        {
+            Matrix scale = new Matrix();
+            scale.Scale(steps, steps);
+            return myRegion.GetRegionScans(scale);
         }
 
         /// <summary>
