@@ -685,7 +685,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				result = lineWidth;
 			else if (display.Equals("HollowWedgeEnd"))
 				result = hashWidth;
-			else if (display.Equals("Wavy"))
+			// A wavy bond of order 2 is drawn as two crossed thin lines, so it meets its atoms
+			// with the line width; a single wavy bond is as wide as its waves.
+			else if (display.Equals("Wavy") && !bond.GetAttribute("Order").Equals(DoubleBondOrder))
 				result = boldWidth;
 			else
 				result = lineWidth;
@@ -727,7 +729,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				result = lineWidth;
 			else if (display.Equals("HollowWedgeBegin"))
 				result = hashWidth;
-			else if (display.Equals("Wavy"))
+			// A wavy bond of order 2 is drawn as two crossed thin lines, so it meets its atoms
+			// with the line width; a single wavy bond is as wide as its waves.
+			else if (display.Equals("Wavy") && !bond.GetAttribute("Order").Equals(DoubleBondOrder))
 				result = boldWidth;
 			else
 				result = lineWidth;
@@ -1886,6 +1890,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 				}
 			}
 		}
+		// The path outlines an area, so it is closed: a region of an open figure is empty
+		// where GDI+ is libgdiplus.
+		result.CloseFigure();
 		return result;
 	}
 
@@ -1911,8 +1918,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 		listOfPoints.Add(leftBondJoinPointEnd);
 		listOfPoints.Add(centerBondJoinPointEnd);
 		listOfPoints.Add(rightBondJoinPointEnd);
-		// The six points are chained into a single open path in the listed order, and the Region
-		// fills it as a closed polygon.
+		// The six points are chained into a single path in the listed order, closed into a polygon.
 		System.Drawing.Drawing2D.GraphicsPath resultPath = CreateGraphicsPath(listOfPoints);
 		return new System.Drawing.Region(resultPath);
 	}
@@ -1976,6 +1982,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 					}
 				}
 			}
+			path.CloseFigure();
 			result = new System.Drawing.Region(path);
 		}
 		else if (configuration is CompositeShapeConfiguration)
