@@ -376,8 +376,9 @@ namespace translator.processors.cdxml {
                            new PointF((float)roundedPoints[TOP_LEFT_POINT_2].X,
                                       (float)roundedPoints[TOP_LEFT_POINT_2].Y));
 
-            // The path is not closed explicitly; the Region fills it as a closed figure, and the
-            // last arc already ends where the first line starts.
+            // The last arc already ends where the first line starts; the figure is still closed
+            // explicitly, because libgdiplus gives an open figure an empty region.
+            path.CloseFigure();
             result = new Region(path);
 
             return result;

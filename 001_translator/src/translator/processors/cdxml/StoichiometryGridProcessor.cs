@@ -49,7 +49,8 @@ namespace translator.processors.cdxml
                 }
             }
 
-            // The texts sit as far inside their cells as the first row sits below the grid's top.
+            // The texts sit as far inside their cells as the first row sits below the grid's top
+            // and the first column right of its left edge.
             double padding = tops.Count > 0 ? tops[0] - origin.Y : 0;
             List<double> rows = new List<double>();
             rows.Add(origin.Y);
@@ -60,12 +61,13 @@ namespace translator.processors.cdxml
             rows.Add(bottoms.Count > 0 ? bottoms[bottoms.Count - 1] + padding : origin.Y);
 
             columns.Sort();
+            double inset = columns.Count > 0 ? columns[0] - origin.X : 0;
             double right = origin.X + width;
             List<double> verticals = new List<double>();
             verticals.Add(origin.X);
             for (int column = 1; column < columns.Count; column++)
             {
-                verticals.Add(columns[column] - padding);
+                verticals.Add(columns[column] - inset);
             }
             verticals.Add(right);
 
