@@ -35,11 +35,11 @@ namespace translator.processors.cdxml
         protected string fillType;
         protected string arrowheadHead;
         protected string arrowheadTail;
-        protected string arrowheadType;
+        private string arrowheadType;
         protected double dashLength;
         protected translator.graphics.Color fadedColor;
         protected Point shadowDirection;
-        protected List<Point> curvePoints;
+        private List<Point> curvePoints;
 
         public SplineProcessor() { }
 
@@ -159,7 +159,7 @@ namespace translator.processors.cdxml
             {
                 curves.Add(CreateCurve(points));
             }
-            parts.AddRange(curves.ToArray());
+            parts.AddRange(curves);
 
             if (!closed && arrowheadTail != null && !arrowheadTail.Equals("None"))
             {
