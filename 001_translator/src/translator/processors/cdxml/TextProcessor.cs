@@ -50,7 +50,7 @@ namespace translator.processors.cdxml
                 {
                     runColor = textColor;
                 }
-                string[] pieces = (run.Value == null ? "" : run.Value).Split('\n');
+                string[] pieces = run.Value.Split('\n');
                 for (int index = 0; index < pieces.Length; index++)
                 {
                     if (index > 0)
