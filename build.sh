@@ -7,5 +7,8 @@ gcc -shared -fPIC -O2 -o stubs/ChemScript17/libChemScript17.so stubs/ChemScript1
 dotnet build All.slnx -c Release -nologo -v q
 RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 # The runner shadow-copies the assemblies, so Mono is told where the stand-in native library lies.
-LD_LIBRARY_PATH="$PWD/tests/bin/Release/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" \
+# Mono keeps HKLM under $MONO_REGISTRY_PATH and HKCU under $HOME/.mono/registry: the tests get a temporary folder for both.
+TESTHOME=$(mktemp -d)
+trap 'rm -rf "$TESTHOME"' EXIT
+LD_LIBRARY_PATH="$PWD/tests/bin/Release/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" MONO_REGISTRY_PATH="$TESTHOME" HOME="$TESTHOME" \
   xvfb-run -a mono "$RUNNER" tests/bin/Release/net48/Tests.dll "$@"
