@@ -11,4 +11,4 @@ RUNNER=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.cons
 TESTHOME=$(mktemp -d)
 trap 'rm -rf "$TESTHOME"' EXIT
 LD_LIBRARY_PATH="$PWD/tests/bin/Release/net48${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" MONO_REGISTRY_PATH="$TESTHOME" HOME="$TESTHOME" \
-  xvfb-run -a mono "$RUNNER" tests/bin/Release/net48/Tests.dll "$@"
+  xvfb-run -a mono "$RUNNER" tests/bin/Release/net48/Tests.dll "$@" </dev/null

@@ -24,10 +24,7 @@ namespace Tests
 
         static CDXML Sample(string name)
         {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "shared", "samples")))
-                dir = dir.Parent;
-            using (var text = File.OpenText(Path.Combine(dir.FullName, "shared", "samples", name)))
+            using (var text = File.OpenText(Path.Combine(CdxmlTesting.Samples, name)))
                 return Read(text);
         }
 

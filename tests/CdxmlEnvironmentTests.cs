@@ -15,10 +15,8 @@ using Point = translator.utils.Point;
 
 namespace Tests
 {
-    // The environment is one shared instance that every parse fills, so these tests do not run
-    // beside the other tests that parse.
     [Collection("translator domain configuration")]
-    public class CdxmlEnvironmentTests
+    public class CdxmlEnvironmentTests : CdxmlTesting
     {
         private const string Header =
             "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><CDXML BoundingBox=\"0 0 200 200\" LabelFont=\"3\" LabelSize=\"10\" " +
@@ -28,8 +26,6 @@ namespace Tests
             "</fonttable><page id=\"1\" BoundingBox=\"0 0 540 720\"><fragment id=\"2\">";
         private const string Footer = "</fragment></page></CDXML>";
 
-        private CDXMLParser parser;
-
         private CDXMLEnvironment Environment
         {
             get { return (CDXMLEnvironment)CDXMLEnvironment.Instance; }
@@ -38,17 +34,7 @@ namespace Tests
         // Parses the fragment body and returns the elements of the page by id.
         private Dictionary<string, ParsedElement> Parse(string fragment)
         {
-            parser = new CDXMLParser();
-            parser.Source = new StreamImpl(new MemoryStream(Encoding.UTF8.GetBytes(Header + fragment + Footer)));
-            parser.Parse();
-            ParsedPage page = (ParsedPage)parser.Structure.GetElements()[0];
-            return page.Elements.OfType<ParsedElement>().ToDictionary(e => e.Id);
-        }
-
-        // Runs the element through the processor the factory gives it, as Translator does.
-        private IShapeBuilderConfiguration Process(ParsedElement element)
-        {
-            return parser.ProcessorFactory.GetProcessor(element).GetResultingConfiguration();
+            return ParsePage(Header + fragment + Footer).Elements.OfType<ParsedElement>().ToDictionary(e => e.Id);
         }
 
         private static List<Point> OutlinePoints(IShapeBuilderConfiguration configuration)
@@ -62,11 +48,6 @@ namespace Tests
                 }
             }
             return points;
-        }
-
-        private static void AssertNear(Point expected, Point actual)
-        {
-            Assert.True(GeometricOperations.Distance(expected, actual) < 1e-3, "expected " + expected + ", got " + actual);
         }
 
         [Fact]

@@ -13,10 +13,8 @@ using Point = translator.utils.Point;
 
 namespace Tests
 {
-    // The CDXML environment is one shared instance that every parse fills, so these tests do not
-    // run beside the other tests that parse.
     [Collection("translator domain configuration")]
-    public class GraphicProcessorTests
+    public class GraphicProcessorTests : CdxmlTesting
     {
         // Colour 3 is black, 4 red, 5 blue.
         private const string Header =
@@ -27,22 +25,10 @@ namespace Tests
             "<fonttable><font id=\"3\" charset=\"iso-8859-1\" name=\"Arial\"/></fonttable><page id=\"1\" BoundingBox=\"0 0 540 720\">";
         private const string Footer = "</page></CDXML>";
 
-        private CDXMLParser parser;
-
         // Parses the page body and returns the elements of the page by id.
         private Dictionary<string, ParsedElement> Parse(string page)
         {
-            parser = new CDXMLParser();
-            parser.Source = new StreamImpl(new MemoryStream(Encoding.UTF8.GetBytes(Header + page + Footer)));
-            parser.Parse();
-            ParsedPage parsedPage = (ParsedPage)parser.Structure.GetElements()[0];
-            return parsedPage.Elements.OfType<ParsedElement>().GroupBy(e => e.Id).ToDictionary(g => g.Key, g => g.First());
-        }
-
-        // Runs the element through the processor the factory gives it, as Translator does.
-        private IShapeBuilderConfiguration Process(ParsedElement element)
-        {
-            return parser.ProcessorFactory.GetProcessor(element).GetResultingConfiguration();
+            return ParsePage(Header + page + Footer).Elements.OfType<ParsedElement>().GroupBy(e => e.Id).ToDictionary(g => g.Key, g => g.First());
         }
 
         private IShapeBuilderConfiguration ProcessOne(string page, string id)
@@ -58,11 +44,6 @@ namespace Tests
         private static List<Point> Ends(SplineConfiguration spline)
         {
             return spline.Segments.SelectMany(s => new[] { s.BeginPoint, s.EndPoint }).ToList();
-        }
-
-        private static void AssertNear(Point expected, Point actual, double tolerance = 1e-3)
-        {
-            Assert.True(GeometricOperations.Distance(expected, actual) < tolerance, "expected " + expected + ", got " + actual);
         }
 
         private static string Curve(string attributes, string points)

@@ -14,10 +14,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Parsing fills the one shared CDXMLEnvironment, so these tests do not run beside the other
-    // tests that parse.
     [Collection("translator domain configuration")]
-    public class TextProcessorTests
+    public class TextProcessorTests : CdxmlTesting
     {
         private const string Header =
             "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><CDXML BoundingBox=\"0 0 400 400\" LabelFont=\"3\" LabelSize=\"10\" " +
@@ -27,16 +25,11 @@ namespace Tests
             "</fonttable><page id=\"1\" BoundingBox=\"0 0 540 720\">";
         private const string Footer = "</page></CDXML>";
 
-        private CDXMLParser parser;
-
         // Parses the document and returns every element of its pages, table pages included.
         private List<ParsedElement> Parse(Stream document)
         {
-            parser = new CDXMLParser();
-            parser.Source = new StreamImpl(document);
-            parser.Parse();
             List<ParsedElement> elements = new List<ParsedElement>();
-            AddElements((IParsedPage)parser.Structure.GetElements()[0], elements);
+            AddElements(ParsePage(document), elements);
             return elements;
         }
 
@@ -51,12 +44,6 @@ namespace Tests
             {
                 if (element is ParsedPage) AddElements(element, elements); else elements.Add((ParsedElement)element);
             }
-        }
-
-        // Runs the element through the processor the factory gives it, as Translator does.
-        private IShapeBuilderConfiguration Process(ParsedElement element)
-        {
-            return parser.ProcessorFactory.GetProcessor(element).GetResultingConfiguration();
         }
 
         // The text configuration whose lines read the given text, lines joined by "|".
@@ -165,12 +152,7 @@ namespace Tests
         [Fact]
         public void ATableGivesItsCellsAndASpectrumItsCurveInsideItsFrame()
         {
-            string directory = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(directory, "shared", "samples")))
-            {
-                directory = Path.GetDirectoryName(directory);
-            }
-            List<ParsedElement> elements = Parse(File.OpenRead(Path.Combine(directory, "shared", "samples", "table-spectrum.cdxml")));
+            List<ParsedElement> elements = Parse(File.OpenRead(Path.Combine(Samples, "table-spectrum.cdxml")));
 
             // Four cell backgrounds, and each cell's text placed by the cell's BoundsInParent.
             CompositeShapeConfiguration table = (CompositeShapeConfiguration)Process(elements.Single(e => e.Name == "Table"));
