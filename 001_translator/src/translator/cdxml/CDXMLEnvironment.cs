@@ -25,10 +25,8 @@ namespace translator.cdxml
         private const float LAYOUT_SCALE = 10;
         /// <summary>A capital whose foot marks the baseline.</summary>
         private const string BASELINE_REFERENCE = "H";
-        /// <summary>Size and baseline shifts of sub- and superscripts, as the text is drawn.</summary>
+        /// <summary>Size of sub- and superscripts, as the text is drawn.</summary>
         private const double SUB_SUPERSCRIPT_SIZE = 0.75;
-        private const double SUBSCRIPT_SHIFT = 0.25;
-        private const double SUPERSCRIPT_SHIFT = 0.45;
         /// <summary>Handles a third of the chord, the length that follows a smooth curve.</summary>
         private const int CURVE_SMOOTHNESS = 67;
         /// <summary>How far a fitted curve may stray from the outline.</summary>
@@ -567,11 +565,11 @@ namespace translator.cdxml
                     double baseline = line.Y;
                     if (font.Style.IsSubscript())
                     {
-                        baseline += font.AscentPixel * SUBSCRIPT_SHIFT;
+                        baseline += font.AscentPixel * translator.graphics.Font.BASE_LINE_SUBSCRIPT_PERCENT;
                     }
                     if (font.Style.IsSuperscript())
                     {
-                        baseline -= font.AscentPixel * SUPERSCRIPT_SHIFT;
+                        baseline -= font.AscentPixel * translator.graphics.Font.BASE_LINE_SUPERSCRIPT_PERCENT;
                     }
                     AddText(path, line.Parts[part], x, baseline, font.Name, GetFontStyle(font.Style), GetDrawnSize(font));
                     x += GetAdvance(font, line.Parts[part]);
