@@ -46,15 +46,18 @@ namespace Tests
         /// <summary>The folder of the shared sample files, found above the test assembly.</summary>
         public static string Samples
         {
-            get
+            get { return Above(Path.Combine("shared", "samples")); }
+        }
+
+        /// <summary>The nearest file or folder of that relative path above the test assembly.</summary>
+        public static string Above(string relativePath)
+        {
+            string directory = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(directory, relativePath)) && !File.Exists(Path.Combine(directory, relativePath)))
             {
-                string directory = AppDomain.CurrentDomain.BaseDirectory;
-                while (!Directory.Exists(Path.Combine(directory, "shared", "samples")))
-                {
-                    directory = Path.GetDirectoryName(directory);
-                }
-                return Path.Combine(directory, "shared", "samples");
+                directory = Path.GetDirectoryName(directory);
             }
+            return Path.Combine(directory, relativePath);
         }
     }
 }

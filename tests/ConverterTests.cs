@@ -21,17 +21,7 @@ namespace Tests
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         // The configuration file shipped with 001, found above the test assembly.
-        private static readonly string Configuration = ShippedConfiguration();
-
-        private static string ShippedConfiguration()
-        {
-            string directory = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(directory, "001_translator", "configuration.xml")))
-            {
-                directory = Path.GetDirectoryName(directory);
-            }
-            return Path.Combine(directory, "001_translator", "configuration.xml");
-        }
+        private static readonly string Configuration = CdxmlTesting.Above(Path.Combine("001_translator", "configuration.xml"));
 
         static ConverterTests()
         {
