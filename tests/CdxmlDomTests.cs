@@ -69,7 +69,7 @@ namespace Tests
             Assert.Equal("fragment t", Kinds(Of<altgroup>(page.Items)[0].Items));
             Assert.Equal("objecttag", Kinds(Of<constraint>(page.Items)[0].Items));
             Assert.Null(Of<geometry>(page.Items)[0].Items);
-            Assert.StartsWith("iVBOR", Of<embeddedobject>(page.Items)[0].PNG);
+            Assert.StartsWith("89504E47", Of<embeddedobject>(page.Items)[0].PNG);
         }
 
         [Fact]

@@ -43,10 +43,10 @@ namespace Tests
             Assert.True(GeometricOperations.Distance(expected, actual) < tolerance, "expected " + expected + ", got " + actual);
         }
 
-        /// <summary>The folder of the shared sample files, found above the test assembly.</summary>
+        /// <summary>The folder of the tests' own sample files, found above the test assembly.</summary>
         public static string Samples
         {
-            get { return Above(Path.Combine("shared", "samples")); }
+            get { return Above(Path.Combine("tests", "samples")); }
         }
 
         /// <summary>The nearest file or folder of that relative path above the test assembly.</summary>

@@ -155,6 +155,28 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEmbeddedImageStoredInHexReachesTheSvgAsTheSameImageInBase64()
+        {
+            string sample = Path.Combine(CdxmlTesting.Samples, "misc.cdxml");
+            string hex = new XmlDocument { XmlResolver = null, InnerXml = File.ReadAllText(sample) }
+                .GetElementsByTagName("embeddedobject").Cast<XmlElement>().Single().GetAttribute("PNG");
+            CDXMLReader reader = new CDXMLReader();
+            reader.Read(sample);
+            SVGWriter writer = new SVGWriter();
+            writer.CreateDocument(reader.Document);
+            writer.Write();
+
+            string uri = new XmlDocument { InnerXml = writer.Data }.GetElementsByTagName("image").Cast<XmlElement>().Single()
+                .GetAttribute("href", "http://www.w3.org/1999/xlink");
+            byte[] image = Convert.FromBase64String(uri.Substring(uri.IndexOf("base64,") + "base64,".Length));
+            Assert.Equal(Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)), image);
+            using (System.Drawing.Image png = System.Drawing.Image.FromStream(new MemoryStream(image)))
+            {
+                Assert.Equal("4 4", png.Width + " " + png.Height);
+            }
+        }
+
+        [Fact]
         public void WhatIsNotCdxmlIsRefused()
         {
             CDXMLReader reader = new CDXMLReader();

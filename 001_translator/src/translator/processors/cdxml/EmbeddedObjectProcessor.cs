@@ -86,10 +86,15 @@ namespace translator.processors.cdxml
             string returnString;
             int lenth = this.imageBytes.Length;
             byte[] bytes = null;
-            // Image data other than .emz comes base64 encoded, as the file stores it.
+            // Image names other than .emz are read as hex pairs, so "0aff" gives two bytes; an odd
+            // length leaves the last character out.
             if (!this.imageName.EndsWith(".emz"))
             {
-                bytes = Convert.FromBase64String(this.imageBytes);
+                bytes = new byte[lenth / 2];
+                for (int i = 0; i < lenth; i += 2)
+                {
+                    bytes[i / 2] = Convert.ToByte(this.imageBytes.Substring(i, 2), 16);
+                }
             }
             else
             {
