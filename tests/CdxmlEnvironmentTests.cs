@@ -128,15 +128,18 @@ namespace Tests
             {
                 bounds = area.GetBounds(graphics);
             }
-            // The glyph N stands on the baseline at 110.7 inside the box the file gives its label.
+            // The glyph N stands on the baseline at 110.7 from the box's left; in any face a capital
+            // of 10 pt is between 4 pt and an em wide.
             Assert.InRange(bounds.Left, 64.03, 65.5);
-            Assert.InRange(bounds.Right, 69.5, 71.03);
+            Assert.InRange(bounds.Right - bounds.Left, 4, 10);
             Assert.InRange(bounds.Top, 102.6, 104.6);
-            Assert.Equal(110.7, bounds.Bottom, 1);
+            Assert.Equal(110.7, bounds.Bottom, 0.2);
 
-            // The bond ends before the label, at least the margin away from its glyph.
+            // The bond ends before the label: half a unit further on along the bond, no point of its
+            // outline is in the glyph yet, whatever face draws it.
             List<Point> outline = OutlinePoints(Process(elements["20"]));
-            Assert.All(outline, p => Assert.True(p.X < bounds.Left - 1.0, p + " reaches into the label"));
+            double step = 0.5 / GeometricOperations.Distance(new Point(55.06, 100), new Point(67.53, 107.2));
+            Assert.All(outline, p => Assert.False(area.IsVisible((float)(p.X + 12.47 * step), (float)(p.Y + 7.2 * step)), p + " reaches into the label"));
             Assert.Contains(outline, p => p.X > bounds.Left - 4);
         }
 

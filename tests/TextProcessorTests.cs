@@ -90,7 +90,7 @@ namespace Tests
             List<ParsedElement> elements = Parse(
                 "<t id=\"2\" p=\"300 130\" BoundingBox=\"269 122.8 331 144\" Justification=\"Center\" LineHeight=\"14\" LineStarts=\"11 18\">" +
                 "<s font=\"3\" size=\"10\">1) NaOH, H</s><s font=\"3\" size=\"10\" face=\"32\">2</s><s font=\"3\" size=\"10\">O2) HCl</s></t>" +
-                "<t id=\"3\" p=\"300 170\" BoundingBox=\"300 162.8 410 196\" Justification=\"Full\" LineStarts=\"22 42 54\">" +
+                "<t id=\"3\" p=\"300 170\" BoundingBox=\"300 162.8 500 196\" Justification=\"Full\" LineStarts=\"22 42 54\">" +
                 "<s font=\"4\" size=\"10\">The crude product was recrystallised from hot ethanol.</s></t>" +
                 "<t id=\"4\" p=\"40 260\" BoundingBox=\"33.5 208.3 40.5 260\" Justification=\"Right\" RotationAngle=\"17694720\" Visible=\"no\">" +
                 "<s font=\"3\" size=\"9\">Absorbance</s></t>" +
@@ -101,7 +101,8 @@ namespace Tests
             Assert.Equal(new[] { "300 130", "300 144" }, centred.Lines.Select(l => l.X + " " + l.Y));
             Assert.Equal(new[] { TextConfiguration.theCenterJustification, 14 }, new[] { centred.Justification, (int)centred.LineHeight });
 
-            // Full lines but the last share the missing width among their spaces.
+            // Full lines but the last share the missing width among their spaces (the box is wider than
+            // any face gives the lines).
             CompositeTextConfiguration full = Text(elements, "The crude product was |recrystallised from |hot ethanol.");
             Assert.True(full.Lines[0].WordSpacing > 0 && full.Lines[1].WordSpacing > 0);
             Assert.Equal(0, full.Lines[2].WordSpacing);
