@@ -55,8 +55,7 @@ namespace svgrenderer {
 		/// </summary>
 		/// <param name="translatorDocument">Document to output.</param>
 		public void CreateDocument( Document translatorDocument ) {
-            // Any failure is written to standard error and swallowed. The document may then be
-            // partial, or unset if the first call failed, which Write would then hit.
+            // Any failure is written to standard error and then passed on to the caller.
             try {
                 this.document = new XmlDocument();
                 XmlDeclaration xmldecl = this.document.CreateXmlDeclaration( "1.0", string.Empty, null );
@@ -130,7 +129,7 @@ namespace svgrenderer {
                 {			
 			        XmlElement pageGroup = CreatePageGroup(page, root);
 				    // Only the first layer of each page is rendered. A page with no layers throws
-				    // here, which the catch below swallows.
+				    // here, which the catch below reports and passes on.
 				    Layer pageLayer = page.Layers[0];
 
 				    // The page group is attached before its children are added. Clip paths are
@@ -142,8 +141,10 @@ namespace svgrenderer {
                 root.AppendChild(rootGroup);
             } catch ( ParserException e ) {
 				ExceptionUtils.WriteStackTrace( e, Console.Error );
+				throw;
 			} catch ( Exception e ) {
                 ExceptionUtils.WriteStackTrace(e, Console.Error);
+				throw new TranslatorException( "SVG creation failed.", e );
 			}					
 		}
 
