@@ -100,9 +100,9 @@ namespace translator.cdxml
         ///<value> SGDATUM_NUMBER_OF_DIGITS is used to format the output string.</value>
         private const int SGDATUM_NUMBER_OF_DIGITS = 3;
         /// <value> DEFAULT_BOTTOM is used when the page size is not given. </value>
-        private const double DEFAULT_BOTTOM = 540;
+        private const double DEFAULT_BOTTOM = 720;
         /// <value> DEFAULT_RIGHT is used when the page size is not given. </value>
-        private const double DEFAULT_RIGHT = 720;
+        private const double DEFAULT_RIGHT = 540;
         /// <value> BACKGROUND_COLOR is the ID used in ChemDraw to specify the document
         /// background color in the color table.</value>
         private static string BACKGROUND_COLOR = "2";
@@ -716,6 +716,7 @@ namespace translator.cdxml
         /// <param name="rootNode">The root node.</param>
         private void CreateFontTable(translator.cdxml.dom.CDXML rootNode)
         {
+            fonts.Clear();
             translator.cdxml.dom.fonttable fontTable = rootNode.fonttable;
             if (fontTable != null) {
                 foreach (translator.cdxml.dom.font f in fontTable.font) {
@@ -730,6 +731,7 @@ namespace translator.cdxml
         /// <param name="rootNode">The root node.</param>
         private void CreateColorTable(translator.cdxml.dom.CDXML rootNode)
         {
+            colors.Clear();
             translator.cdxml.dom.colortable colorTable = rootNode.colortable;
             // assign each color with its id in the hashtable
             if (rootNode.colortable != null) {
@@ -2230,10 +2232,10 @@ namespace translator.cdxml
                 // double.Parse throws.
                 double pagesHigh = Double.Parse(page.HeightPages);
                 double pagesWide = Double.Parse(page.WidthPages);
-                // Size is the default page (720 by 540) times the page count, minus the overlap
+                // Size is the default page (540 by 720) times the page count, minus the overlap
                 // shared between adjacent pages. Example: WidthPages 2, HeightPages 1 and
-                // PageOverlap 10 give right = 1440 - 10 = 1430 and bottom = 540. The box then
-                // reads "0 0 540 1430".
+                // PageOverlap 10 give right = 1080 - 10 = 1070 and bottom = 720. The box then
+                // reads "0 0 1070 720".
                 bottom = bottom * pagesHigh;
                 right = right * pagesWide;
                 string newBoundingBox;
@@ -2242,7 +2244,7 @@ namespace translator.cdxml
                     bottom -= (pagesHigh - 1) * pageOverlap;
                     right -= (pagesWide - 1) * pageOverlap;
                 }
-                newBoundingBox = "0" + " " + "0" + " " + bottom + " " + right;
+                newBoundingBox = "0" + " " + "0" + " " + right + " " + bottom;
                 page.BoundingBox = newBoundingBox;
             }
         }
@@ -2281,6 +2283,9 @@ namespace translator.cdxml
             // their own origin.
             String xOffsetTemp = xOffset;
             String yOffsetTemp = yOffset;
+            // Graphics set aside for arrows belong to this page alone, not to the pages in it.
+            Dictionary<string, translator.cdxml.dom.graphic> graphicsTemp = graphics;
+            graphics = new Dictionary<string, translator.cdxml.dom.graphic>();
             // Each edge is inset by half its stroke width so that borders stay inside the page.
             // The document line width is the default, and a border element overrides its own side.
             // Example: LineWidth 1 with a left border of width 4 gives an inset of 2 on the left
@@ -2494,6 +2499,7 @@ namespace translator.cdxml
             // we are done with the page processing, so we restore the old parsedxoffset and parsedyoffset
             xOffset = xOffsetTemp;
             yOffset = yOffsetTemp;
+            graphics = graphicsTemp;
             return parsedPage;
         }
 
