@@ -1245,7 +1245,7 @@ namespace translator.processors.cdxml
 
                 // A line is stored as a cubic whose first control point is the start point and
                 // whose second control point is the end point. This keeps the list in groups of
-                // three points after the first. It also makes the reference-equality check in
+                // three points after the first. It also makes the equality check in
                 // CalcCapCurves see repeated points.
                 currentShapePoints.Add(new Point(currentShapePoints[resultSize - 1].X, currentShapePoints[resultSize - 1].Y));
 
@@ -1512,10 +1512,9 @@ namespace translator.processors.cdxml
 
                 programControlParameters.Add(control);
 
-                // The index, x, y and angle are read, but only the top three values are removed.
-                // The index stays on the stack for any word that comes after.
-                i = 3;
-                stack.RemoveRange(stackSize - 3, i);
+                // The index, x, y and angle are read and all four values are removed.
+                i = 4;
+                stack.RemoveRange(stackSize - 4, i);
             }
 
             return programControlParameters;
@@ -1611,12 +1610,12 @@ namespace translator.processors.cdxml
 
             int pointsSize = points.Count;
 
-            // With four or more points, when the last two are the same object and so are the two
+            // With four or more points, when the last two are equal points and so are the two
             // before them (the pattern left by line, hline and vline), the reference point steps
             // back to index count-4; otherwise it is the second-to-last point. With fewer than
             // four points it is the last point itself. An empty list throws here, but the callers
             // only reach this with at least one point.
-            Point beforeLastPoint = points[pointsSize < 4 ? pointsSize - 1 : ReferenceEquals(points[pointsSize - 1], points[pointsSize - 2]) && ReferenceEquals(points[pointsSize - 3], points[pointsSize - 4]) ? pointsSize - 4 : pointsSize - 2];
+            Point beforeLastPoint = points[pointsSize < 4 ? pointsSize - 1 : points[pointsSize - 1].Equals(points[pointsSize - 2]) && points[pointsSize - 3].Equals(points[pointsSize - 4]) ? pointsSize - 4 : pointsSize - 2];
             Point lastPoint = points[pointsSize - 1];
             double newDistance = GeometricOperations.Distance(lastPoint, newPoint);
 
@@ -1699,7 +1698,7 @@ namespace translator.processors.cdxml
 
                 // There are two intersections points, given that the perpendicular distance is
                 // lowest than the radius of the circle.
-                var vectorAsOrientedDirectionScaled = linePoint2.Substract(linePoint1).ByScalar(0);
+                var vectorAsOrientedDirectionScaled = linePoint2.Substract(linePoint1).ByScalar(1);
                 vectorAsOrientedDirectionScaled = vectorAsOrientedDirectionScaled.ScaleTo(Math.Cos(arcAngle) * circleRadius);
 
                 result.IntersectionPoint1 = nearestPoint.Add(vectorAsOrientedDirectionScaled);
