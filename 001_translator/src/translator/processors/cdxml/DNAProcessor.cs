@@ -90,7 +90,7 @@ namespace translator.processors.cdxml
 
             dNACurveParameters = new List<CurveParameters>();
             // Each Curve child adds one colour, falling back to the foreground colour.
-            // CreateSplines reads indices 0 and 1, so a single Curve child would make it fail.
+            // CreateSplines reads indices 0 and 1; with a single Curve child the second strand takes the element colour.
             if (Element.GetElements("Curve").Count > 0)
             {
                 foreach (ParsedElement curveElement in Element.GetElements("Curve"))
@@ -221,7 +221,7 @@ namespace translator.processors.cdxml
             if (dNACurveParameters.Count > 0)
             {
                 firstCurveColor = dNACurveParameters[0].Color;
-                secondCurveColor = dNACurveParameters[1].Color;
+                secondCurveColor = dNACurveParameters.Count > 1 ? dNACurveParameters[1].Color : Color;
             }
             for (int j = 0; j < result.Count; j++)
             {
