@@ -58,7 +58,8 @@ namespace translator.processors.cdxml
 					bondRightPoint = pointBeginRight;                    
 					if (attachmentPointOffsetBegin != 0) {
                         // The begin points are moved along originalAngle by the attachment offset.
-                        // originalAngle is only ever reset to 0 by the code shown.
+                        // originalAngle is the bond direction from the begin centre to the end centre.
+                        originalAngle = GeometricOperations.Angle(pointBeginCenter, pointEndCenter);
                         bondLeftPoint = GeometricOperations.Offset(bondLeftPoint, originalAngle, attachmentPointOffsetBegin);
                         bondCenterPoint = GeometricOperations.Offset(bondCenterPoint, originalAngle, attachmentPointOffsetBegin);
                         bondRightPoint = GeometricOperations.Offset(bondRightPoint, originalAngle, attachmentPointOffsetBegin);
