@@ -172,8 +172,8 @@ namespace translator.processors.cdxml
 
             if (V2.Z != 0)
             {
-                double rZ = -Math.Atan2(V2.Z, V2.Y);
-                matrix.RotateZ(rZ);
+                double rX = -Math.Atan2(V2.Z, V2.Y);
+                matrix.RotateX(rX);
 
                 V2 = matrix.Transform(minorAxisEnd);
             }
