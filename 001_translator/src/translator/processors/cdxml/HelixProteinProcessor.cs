@@ -156,9 +156,9 @@ namespace translator.processors.cdxml
                     fadePercent = Int32.Parse(Element.GetAttribute("FadePercent")) / 10;
                 }
 
-                if (Element.HasAttribute("None"))
+                if (Element.HasAttribute("FillType"))
                 {
-                    fillType = Element.GetAttribute("None");
+                    fillType = Element.GetAttribute("FillType");
                 }
 
                 if (Element.HasAttribute("LineType"))
@@ -200,11 +200,11 @@ namespace translator.processors.cdxml
                     //individual curve fade (individual stroke fade)
                     if (fadePercent > 0)
                     {
-                        parameters.Filled = true;
+                        parameters.Faded = true;
                     }
                     else
                     {
-                        parameters.Filled = false;
+                        parameters.Faded = false;
                     }
                     parameters.FadePercent = fadePercent;
 
