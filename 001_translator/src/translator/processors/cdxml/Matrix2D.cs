@@ -161,10 +161,11 @@ namespace translator.processors.cdxml
 		{
 			get
 			{
-				// Invert changes the matrix this object holds, so reading this property also
-				// inverts this Matrix2D, and both objects then share one Matrix.
-				this.transform.Invert();
-				Matrix2D inverse = new Matrix2D(this.transform);
+				// Invert changes the matrix it is called on, so it is called on a copy and this
+				// Matrix2D keeps its own Matrix.
+				Matrix inverted = this.transform.Clone();
+				inverted.Invert();
+				Matrix2D inverse = new Matrix2D(inverted);
 
 				return inverse;
 			}
