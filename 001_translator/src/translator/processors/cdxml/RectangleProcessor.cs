@@ -119,9 +119,8 @@ namespace translator.processors.cdxml {
                         firstPass = false;
                     }
                     else {
-                        // Every later segment starts at the path's last point rather than the
-                        // previous point, so all of them share one start point.
-                        Point lp = new Point(converted.GetLastPoint().X, converted.GetLastPoint().Y);
+                        // Every later segment starts at the previous point of the path.
+                        Point lp = new Point(points[i - 1].X, points[i - 1].Y);
                         configs.Add(new SegmentConfiguration(lp,
                                             new Point(points[i].X, points[i].Y)));
                     }
