@@ -610,7 +610,7 @@ internal partial class Module1
         // A capacity below 16 means the bytes live inline in the object itself; otherwise the
         // first field points to a heap buffer. The same test appears in krg, krh and ktj and must
         // match the layout of std.dy.
-        if (16 > *(uint*)((nint)strUTF8 + 20))
+        if (16 <= *(uint*)((nint)strUTF8 + 20))
         {
             ptr = *(sbyte**)(nint)strUTF8;
         }
@@ -625,7 +625,7 @@ internal partial class Module1
     {
         var bytes = new byte[*(int*)((nint)str + 16)];
         var ptr = (sbyte*)(nint)str;
-        if (16 > *(uint*)((nint)str + 20))
+        if (16 <= *(uint*)((nint)str + 20))
         {
             ptr = *(sbyte**)(nint)str;
         }
@@ -637,7 +637,7 @@ internal partial class Module1
     internal static unsafe sbyte* krh(std.dy* c)
     {
         var data = (sbyte*)(nint)c;
-        if (16 > *(uint*)((nint)c + 20))
+        if (16 <= *(uint*)((nint)c + 20))
         {
             data = *(sbyte**)(nint)c;
         }
@@ -689,7 +689,7 @@ internal partial class Module1
     internal static unsafe void ktj(AddInManagerDialogWrapper* c, std.dy* title)
     {
         var rawTitle = (sbyte*)((nint)title);
-        if (16 > *(uint*)((nint)title + 20))
+        if (16 <= *(uint*)((nint)title + 20))
         {
             rawTitle = *(sbyte**)((nint)title);
         }
