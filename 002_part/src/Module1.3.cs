@@ -787,7 +787,7 @@ internal partial class Module1
                         }
                         catch (OutOfMemoryException)
                         {
-                            IntPtr cb = new IntPtr((int)(*__pexit_list_size * 4 + 8));
+                            IntPtr cb = new IntPtr((int)(*__pexit_list_size * 4 + 16));
                             IntPtr ptr = new IntPtr(first);
                             IntPtr tPtr = Marshal.ReAllocHGlobal(ptr, cb);
                             last = (delegate*<void>*)((nint)tPtr.ToPointer() - ((nint)first) + ((nint)last));
