@@ -244,12 +244,9 @@ namespace translator
         /// </returns>
         public int CompareTo(ParsedObject<P> o)
         {
-            // Subtraction can overflow when z-orders lie far apart, such as int.MinValue against a
-            // positive value.
-            int result = this.myZOrder - o.myZOrder;
-            // Equal z-orders never compare as equal: A.CompareTo(B) gives 1 and B.CompareTo(A)
-            // gives 1 as well.
-            if (result == 0) result = 1;
+            // Z-orders are compared directly, without subtraction.
+            int result = this.myZOrder.CompareTo(o.myZOrder);
+            // Equal z-orders compare as equal.
             return result;
         }
 
