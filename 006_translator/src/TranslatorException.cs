@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace translator
@@ -22,5 +23,6 @@ namespace translator
 		public TranslatorException() : base() {}
 		public TranslatorException(string message) : base(message) {}
 		public TranslatorException(string message, Exception cause) : base(message, cause) {}
+		protected TranslatorException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 	}
 }
