@@ -168,25 +168,25 @@ namespace translator.graphics
 
         public static double CalculateAscentPixel(FontFamily fontFamily, double size)
         {
-            // The integer part of the size is cast to FontStyle and used as the style argument.
+            // The metrics are read for the regular style.
             // Each metric is scaled from design units to pixels by size divided by the em height.
-            double ascentEM = fontFamily.GetCellAscent((FontStyle)((int)size));
-            double returnValue = ((size * ascentEM) / fontFamily.GetEmHeight((FontStyle)((int)size)));
+            double ascentEM = fontFamily.GetCellAscent(FontStyle.Regular);
+            double returnValue = ((size * ascentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
             return returnValue;
         }
 
         public static double CalculateDescentPixel(FontFamily fontFamily, double size)
         {
-            double descentEM = fontFamily.GetCellDescent((FontStyle)((int)size));
-            double returnValue = ((size * descentEM) / fontFamily.GetEmHeight((FontStyle)((int)size)));
+            double descentEM = fontFamily.GetCellDescent(FontStyle.Regular);
+            double returnValue = ((size * descentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
 
             return returnValue;
         }
 
         public static double CalculateLineSpacingPixel(FontFamily fontFamily, double size)
         {
-            double lineSpacingEM = fontFamily.GetLineSpacing((FontStyle)((int)size));
-            double returnValue = ((size * lineSpacingEM) / fontFamily.GetEmHeight((FontStyle)((int)size)));
+            double lineSpacingEM = fontFamily.GetLineSpacing(FontStyle.Regular);
+            double returnValue = ((size * lineSpacingEM) / fontFamily.GetEmHeight(FontStyle.Regular));
             return returnValue;
         }
 
