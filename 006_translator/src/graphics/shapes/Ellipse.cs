@@ -29,16 +29,15 @@ namespace translator.graphics.shapes
         public override BoundingBox GetBoundingBox()
         {
             GraphicsPath myPath = new GraphicsPath(FillMode.Winding);
-            PointF point = new PointF((float)Center.X, (float)Center.Y);
-            // The center point is passed as the rectangle's top-left corner, so the traced ellipse
-            // spans from Center to Center plus twice each radius.
+            PointF point = new PointF((float)(Center.X - myRadiusX), (float)(Center.Y - myRadiusY));
+            // The rectangle's top-left corner is the center less each radius, so the traced ellipse
+            // spans from Center minus to Center plus each radius.
             myPath.AddEllipse(new RectangleF(point, new SizeF((float)myRadiusX * 2,(float)myRadiusY * 2)));
 
             Matrix myMatrix = new Matrix();
-            // Matrix.Rotate takes degrees, yet the angle is converted to radians before it is
-            // passed in.
-            double rotationAngle = GeometricOperations.DegreesToRadians(myRotationAngle);
-            myMatrix.Rotate((float)rotationAngle);
+            // Matrix.RotateAt takes degrees, so the stored angle is passed in as is, turning about
+            // the center.
+            myMatrix.RotateAt((float)myRotationAngle, new PointF((float)Center.X, (float)Center.Y));
             myPath.Transform(myMatrix);
 
             RectangleF myBounds = myPath.GetBounds();
