@@ -83,14 +83,13 @@ namespace translator.graphics.shapes
         }
 
         /// <summary>
-        /// Equal z-orders compare as -1, never 0, so two different shapes are never reported as
-        /// equal.
+        /// Equal z-orders compare as 0.
         /// </summary>
-        private const int EQUAL = -1; //if equal zorders
+        private const int EQUAL = 0; //if equal zorders
 
         /// <summary>
-        /// Orders by ZOrder ascending. Comparing with itself or with something that is not
-        /// ILayerContent returns Int32.MaxValue.
+        /// Orders by ZOrder ascending. Comparing with itself returns 0; comparing with something
+        /// that is not ILayerContent returns Int32.MaxValue.
         /// </summary>
         public int CompareTo(Object shape)
         {
@@ -112,6 +111,10 @@ namespace translator.graphics.shapes
                     {
                         toReturn = this.ZOrder.CompareTo(layerContent.ZOrder);
                     }
+                }
+                else
+                {
+                    toReturn = 0;
                 }
             }
             return toReturn;
