@@ -68,7 +68,7 @@ namespace translator.utils
 		{
 			int result;
 			
-			if (obj is GeometricLine)
+			if (obj is Line)
 			{
 				Line segment = (Line)obj;
 				
