@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace translator
 {
@@ -20,5 +21,6 @@ namespace translator
 		/// </summary>
 		public ElementNotSupportedException(string message) : base(message) {}
 		public ElementNotSupportedException(string message, Exception cause) : base(message, cause) {}
+		protected ElementNotSupportedException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 	}
 }

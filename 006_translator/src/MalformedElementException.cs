@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace translator
 {
@@ -17,5 +18,6 @@ namespace translator
 		/// </summary>
 		public MalformedElementException(string message) : base(message) {}
 		public MalformedElementException(string message, Exception cause) : base(message, cause) {}
+		protected MalformedElementException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 	}
 }

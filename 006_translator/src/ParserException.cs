@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace translator
@@ -20,5 +21,6 @@ namespace translator
 		/// </summary>
 		public ParserException() : base() {}
 		public ParserException(string message) : base(message) {}
+		protected ParserException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 	}
 }

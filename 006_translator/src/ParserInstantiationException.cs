@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace translator
 {
@@ -14,5 +15,6 @@ namespace translator
 		/// The constructor taking a cause keeps the underlying failure as InnerException.
 		/// </summary>
 		public ParserInstantiationException(string message, Exception cause) : base(message, cause) {}
+		protected ParserInstantiationException(SerializationInfo info, StreamingContext context) : base(info, context) {}
 	}
 }

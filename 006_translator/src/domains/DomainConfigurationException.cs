@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace translator.domains
 {
@@ -10,5 +11,6 @@ namespace translator.domains
     {
         public DomainConfigurationException(string message) : base(message) {}
         public DomainConfigurationException(string message, Exception cause) : base(message, cause) {}
+        protected DomainConfigurationException(SerializationInfo info, StreamingContext context) : base(info, context) {}
     }
 }

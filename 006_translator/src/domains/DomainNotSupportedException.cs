@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace translator.domains
 {
@@ -9,5 +10,6 @@ namespace translator.domains
     public class DomainNotSupportedException : TranslatorException
     {
         public DomainNotSupportedException(string message) : base(message) {}
+        protected DomainNotSupportedException(SerializationInfo info, StreamingContext context) : base(info, context) {}
     }
 }
