@@ -41,6 +41,7 @@ namespace translator.processors.cdxml
 			this.bondRightPoint = null;
 			this.endPoint = null;
             this.originalAngle = 0;
+			base.Cleanup();
 		}
 		
 		/// <summary>
