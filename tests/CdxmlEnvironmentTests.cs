@@ -192,5 +192,22 @@ namespace Tests
             Assert.Equal(0.6, outline.Where(p => Math.Abs(p.X - 40) < 1e-6).Max(p => p.Y) - outline.Where(p => Math.Abs(p.X - 40) < 1e-6).Min(p => p.Y), 6);
             Assert.Equal(3.0, outline.Where(p => Math.Abs(p.X - 54.4) < 1e-6).Max(p => p.Y) - outline.Where(p => Math.Abs(p.X - 54.4) < 1e-6).Min(p => p.Y), 6);
         }
-    }
+    
+        [Fact]
+        public void ADativeBondFromAFloatingPointIsPulledBackAlongItselfAndTheNextOneIsNot()
+        {
+            // Straight down from a star attachment point, which pulls the begin back by
+            // (7.5 + 0.6) / 2 = 4.05 along the bond; then one from a plain atom.
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"60 40\" NodeType=\"ExternalConnectionPoint\" ExternalConnectionType=\"Star\"/>" +
+                "<n id=\"2\" p=\"60 80\"/><n id=\"3\" p=\"100 40\"/><n id=\"4\" p=\"100 80\"/>" +
+                "<b id=\"10\" B=\"1\" E=\"2\" Order=\"dative\"/><b id=\"11\" B=\"3\" E=\"4\" Order=\"dative\"/>");
+
+            List<Point> outline = OutlinePoints(Process(elements["10"]));
+            // Shaft and head stay upright about x = 60, the head 2.5 line widths across.
+            Assert.All(outline, p => Assert.InRange(p.X, 60 - 1.5 - 1e-6, 60 + 1.5 + 1e-6));
+            Assert.Equal(40 + 4.05, outline.Min(p => p.Y), 6);
+            Assert.Equal(40, OutlinePoints(Process(elements["11"])).Min(p => p.Y), 6);
+        }
+}
 }

@@ -184,5 +184,23 @@ namespace Tests
             Assert.Equal("Unsupported file format.", notCdxml.Message);
             Assert.Throws<DomainNotSupportedException>(() => reader.Read(Copy("text.cdxml", "text.txt")));
         }
-    }
+    
+        [Fact]
+        public void AFileTheWriterCannotDrawIsReportedAsFailedAndTheBatchGoesOn()
+        {
+            // No document box and an empty page: the writer has no bounds to draw.
+            string blank = Path.Combine(folder, "tree", "blank.cdxml");
+            Directory.CreateDirectory(Path.GetDirectoryName(blank));
+            File.WriteAllText(blank, "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><CDXML BondLength=\"14.4\"><page id=\"1\" HeightPages=\"1\" WidthPages=\"1\"/></CDXML>");
+            Copy("grid.cdxml", "tree/grid.cdxml");
+            TextWriter errors = Console.Error;
+            Console.SetError(TextWriter.Null);
+            string output;
+            try { output = RunProgram("-c", Configuration, "-s", Path.Combine(folder, "tree")); }
+            finally { Console.SetError(errors); }
+            Assert.Contains("Translation fail \"" + blank + "\"", output);
+            Assert.False(File.Exists(Path.Combine(folder, "tree", "blank.svg")));
+            Assert.True(File.Exists(Path.Combine(folder, "tree", "grid.svg")));
+        }
+}
 }

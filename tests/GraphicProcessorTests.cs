@@ -298,5 +298,67 @@ namespace Tests
             Assert.Equal(105.6 - margin, ends.Min(p => p.Y), 3);
             Assert.Equal(127.2 + margin, ends.Max(p => p.Y), 3);
         }
-    }
+    
+        private const string Helix = "<bioshape id=\"2\" Z=\"1\" BioShapeType=\"HelixProtein\" CylinderWidth=\"10\" CylinderHeight=\"30\" " +
+            "CylinderDistance=\"6\" PipeWidth=\"3\" HelixProteinExtra=\"8\" color=\"4\" xyz=\"385 325 0\" MajorAxisEnd3D=\"415 325 0\" MinorAxisEnd3D=\"385 300 0\" ";
+
+        [Fact]
+        public void HelixProteinFillTypeAndFadeComeFromTheShape()
+        {
+            Assert.All(Parts(ProcessOne(Helix + "FillType=\"Solid\"/>", "2")).Cast<SplineConfiguration>(),
+                s => { Assert.True(s.IsFill); Assert.Equal(new translator.graphics.Color(255, 0, 0), s.FillColor); });
+            Assert.All(Parts(ProcessOne(Helix + "FillType=\"None\" FadePercent=\"500\"/>", "2")).Cast<SplineConfiguration>(),
+                s => { Assert.True(s.IsFill); Assert.Equal(new translator.graphics.Color(255, 128, 128), s.FillColor); });
+        }
+
+        [Fact]
+        public void DnaWithOneCurveChildDrawsItsSecondStrandInTheShapesColour()
+        {
+            List<SplineConfiguration> parts = Parts(ProcessOne("<bioshape id=\"2\" Z=\"1\" BioShapeType=\"DNA\" DNAWaveHeight=\"12\" DNAWaveLength=\"18\" " +
+                "DNAWaveWidth=\"2\" DNAWaveOffset=\"3\" color=\"3\" xyz=\"280 325 0\" MajorAxisEnd3D=\"310 325 0\" MinorAxisEnd3D=\"280 300 0\">" +
+                "<curve id=\"4\" Z=\"3\" color=\"4\" CurvePoints=\"0 0 1 1\"/></bioshape>", "2")).Cast<SplineConfiguration>().ToList();
+            Assert.Contains(parts, s => s.Color.Equals(new translator.graphics.Color(255, 0, 0)));
+            Assert.Contains(parts, s => s.Color.Equals(new translator.graphics.Color(0, 0, 0)));
+        }
+
+        [Fact]
+        public void OvalWhoseMinorAxisLeansOutOfThePageIsDrawnAsItsProjection()
+        {
+            // The minor-axis end leans 10 towards the viewer: drawn, it is the 30 by 20 ellipse
+            // through the projected axis ends.
+            SplineConfiguration oval = (SplineConfiguration)Parts(ProcessOne(
+                "<graphic id=\"2\" BoundingBox=\"130 100 100 100\" Z=\"1\" GraphicType=\"Oval\" OvalType=\"Dashed\" " +
+                "Center3D=\"100 100 0\" MajorAxisEnd3D=\"130 100 0\" MinorAxisEnd3D=\"100 120 10\"/>", "2")).Last();
+            List<Point> ends = Ends(oval);
+            Point[] axisEnds = { new Point(130, 100), new Point(100, 120), new Point(70, 100), new Point(100, 80) };
+            Assert.All(axisEnds, end => Assert.Contains(ends, p => GeometricOperations.Distance(end, p) < 1e-3));
+        }
+
+        [Fact]
+        public void APageWithoutABoxIsAPortraitSheetTimesItsPageCounts()
+        {
+            string head = Header.Substring(0, Header.IndexOf("<page"));
+            ParsedPage one = ParsePage(head + "<page id=\"1\" HeightPages=\"1\" WidthPages=\"1\"></page></CDXML>");
+            ParsedPage tall = ParsePage(head + "<page id=\"1\" HeightPages=\"2\" WidthPages=\"1\"></page></CDXML>");
+            // As a box of "0 0 540 720" gives; LineWidth 0.6 insets each edge by 0.3.
+            Assert.Equal(539.4, one.X2 - one.X1, 3);
+            Assert.Equal(719.4, one.Y2 - one.Y1, 3);
+            Assert.Equal(539.4, tall.X2 - tall.X1, 3);
+            Assert.Equal(1439.4, tall.Y2 - tall.Y1, 3);
+        }
+
+        [Fact]
+        public void AGraphicWhoseArrowIsMissingIsDrawnOnceOnItsOwnPage()
+        {
+            string head = Header.Substring(0, Header.IndexOf("<page"));
+            ParsePage(head + "<page id=\"1\" BoundingBox=\"0 0 540 720\">"
+                + "<graphic id=\"30\" SupersededBy=\"99\" BoundingBox=\"300 300 340 340\" Z=\"1\" GraphicType=\"Rectangle\" RectangleType=\"Plain\"/>"
+                + "<table id=\"2\" BoundingBox=\"60 60 150 80\" Z=\"2\"><page id=\"6\" BoundingBox=\"0 0 90 20\" BoundsInParent=\"60 60 150 80\"></page></table>"
+                + "</page><page id=\"7\" BoundingBox=\"0 0 540 720\"></page></CDXML>");
+            ParsedPage first = (ParsedPage)parser.Structure.GetElements()[0];
+            ParsedPage cell = first.Elements.OfType<ParsedPage>().Single();
+            ParsedPage second = (ParsedPage)parser.Structure.GetElements()[1];
+            Assert.Equal(new[] { 1, 0, 0 }, new[] { first, cell, second }.Select(page => page.Elements.Count(e => e.Id == "30")));
+        }
+}
 }

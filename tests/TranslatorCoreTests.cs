@@ -173,5 +173,16 @@ namespace Tests
             Assert.Equal(new[] { new Point(0, 0), new Point(4, 0), new Point(4, 0), new Point(0, 3) },
                 builtTriangle.Shapes.Cast<Segment>().SelectMany(s => new[] { s.BeginPoint, s.EndPoint }));
         }
-    }
+    
+        [Fact]
+        public void EllipseBoundsLieRoundItsCentreTurnedByItsAngleInDegrees()
+        {
+            EllipseConfiguration configuration = new EllipseConfiguration(new Point(10, 20), 4, 2, 90);
+            configuration.StrokeWidth = 0.5;
+            Ellipse ellipse = (Ellipse)ShapeBuilderFactory.Instance.GetBuilder(configuration).Build();
+            BoundingBox box = ellipse.GetBoundingBox();
+            Assert.Equal(new[] { 7.5, 15.5, 5.0, 9.0 },
+                new[] { box.Position.X, box.Position.Y, box.Width, box.Height }.Select(v => Math.Round(v, 3)));
+        }
+}
 }
