@@ -16,11 +16,11 @@ namespace Upgrader
                 // Each marker is "QUAT#" plus three digits, 8 chars; "QUAT#002" becomes
                 // quatsStringList[1] since numbering starts at 1, and Replace swaps every copy at
                 // once.
-                string lungimestring = str.Substring(str.IndexOf("QUAT#") + 5, 3);
-                string subststring = str.Substring(str.IndexOf("QUAT#"), 8);
-                int x = int.Parse(lungimestring);
-                string replaceString = quatsStringList[x-1];
-                str = str.Replace(subststring, replaceString);
+                string markerDigits = str.Substring(str.IndexOf("QUAT#") + 5, 3);
+                string marker = str.Substring(str.IndexOf("QUAT#"), 8);
+                int markerNumber = int.Parse(markerDigits);
+                string replaceString = quatsStringList[markerNumber-1];
+                str = str.Replace(marker, replaceString);
 
             }
 

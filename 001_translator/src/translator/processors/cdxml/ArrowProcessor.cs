@@ -390,10 +390,10 @@ namespace translator.processors.cdxml
 			Vector normal;
 			if (((ParsedElement)base.Element).HasAttribute("AngularSize"))
 			{
-				Matrix2D auxMaxrix = new Matrix2D();
+				Matrix2D rotationMatrix = new Matrix2D();
 				// shift points to intermediate origin coordinates
 				var shiftedO = matrix.Transform(center);
-				auxMaxrix.Translate((float) -shiftedO.X, (float) -shiftedO.Y);
+				rotationMatrix.Translate((float) -shiftedO.X, (float) -shiftedO.Y);
 
 				// calculate the delta rotation angle for the dipole
 				var dipoleAngleDegDelta = 0d;
@@ -407,16 +407,16 @@ namespace translator.processors.cdxml
 					dipoleAngleDegDelta = 1d - Math.Abs(180 * this.arrowHeadWidth / sizeOfArcArrow);
 				}
 				// aply the delta rotation angle
-				auxMaxrix.Rotate((float)GeometricOperations.DegreesToRadians(this.angularSize * dipoleAngleDegDelta));
+				rotationMatrix.Rotate((float)GeometricOperations.DegreesToRadians(this.angularSize * dipoleAngleDegDelta));
 
 				// restore origin
-				auxMaxrix.Translate((float) shiftedO.X, (float) shiftedO.Y);
+				rotationMatrix.Translate((float) shiftedO.X, (float) shiftedO.Y);
 
 				// transform arrow start point to molecule's original coordinates
 				var arrowStartPoint = matrix.Transform(this.arrowStart);
                 
 				// now apply our rotation matrix to the start point
-				var arrowStartPointRotationDelta = auxMaxrix.Transform(arrowStartPoint);
+				var arrowStartPointRotationDelta = rotationMatrix.Transform(arrowStartPoint);
 				arrowStartPoint.X = arrowStartPointRotationDelta.X;
 				arrowStartPoint.Y = arrowStartPointRotationDelta.Y;
                 

@@ -1086,11 +1086,11 @@ namespace translator.processors.cdxml
         /// <returns>A new list of values with one of them in the right place</returns>
         private List<double> ProcessCommand(List<double> stack, double valueToSet)
         {
-            int taskSize = stack.Count;
+            int stackSize = stack.Count;
 
             // The top value is replaced in place, and the stack depth doesn't change.
-            stack.RemoveAt(taskSize - 1);
-            stack.Insert(taskSize - 1, valueToSet);
+            stack.RemoveAt(stackSize - 1);
+            stack.Insert(stackSize - 1, valueToSet);
 
             return stack;
         }
@@ -1105,13 +1105,13 @@ namespace translator.processors.cdxml
         /// <returns>A new list of values with one of them in the right place</returns>
         private List<double> ProcessCommandRemovingLastElement(List<double> stack, double valueToSet)
         {
-            int taskSize = stack.Count;
+            int stackSize = stack.Count;
 
             // This replaces the second value with the result and then drops the top. For example,
             // [2 3] add gives [5].
-            stack.RemoveAt(taskSize - 2);
-            stack.Insert(taskSize - 2, valueToSet);
-            stack.RemoveAt(taskSize - 1);
+            stack.RemoveAt(stackSize - 2);
+            stack.Insert(stackSize - 2, valueToSet);
+            stack.RemoveAt(stackSize - 1);
 
             return stack;
         }

@@ -1246,9 +1246,9 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 		CDXMLEnvironment theEnv = (CDXMLEnvironment)(object) Environment;
 		// The Control exists only to supply a Graphics, which Region.GetBounds and Region.IsEmpty
 		// require. Both are disposed before returning.
-		Control ctrol = new Control();
-		System.Drawing.Graphics grap = ctrol.CreateGraphics();
-		grap.PageUnit = GraphicsUnit.Pixel;
+		Control control = new Control();
+		System.Drawing.Graphics graphics = control.CreateGraphics();
+		graphics.PageUnit = GraphicsUnit.Pixel;
 		System.Drawing.Region auxRegion = bondArea.Clone();
 		System.Drawing.Drawing2D.Matrix bondRegionScaleMatrix = new System.Drawing.Drawing2D.Matrix();
 		// The bond and text regions are scaled up by BoundsScale before they are intersected.
@@ -1260,7 +1260,7 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 		System.Drawing.Region textRegion = theEnv.CreateAreaFromCompositeText(text);
 		textRegion.Transform(bondRegionScaleMatrix);
 		auxRegion.Intersect(textRegion);
-		System.Drawing.RectangleF auxBounds = auxRegion.GetBounds(grap);
+		System.Drawing.RectangleF auxBounds = auxRegion.GetBounds(graphics);
 		// The bond is cut at whichever side of the overlap's bounding box it crosses nearest its
 		// begin point. When nothing is hit, the default point falls back to margin.
 		Point ClosestPoint = IntersectBondWithBound(auxBounds, bondLine);
@@ -1278,15 +1278,15 @@ public abstract class BondProcessor<E> : CDXMLProcessor<E> where E : Environment
 			bondRegionScaleMatrix = new System.Drawing.Drawing2D.Matrix();
 			bondRegionScaleMatrix.Scale(BoundsScale, BoundsScale);
 			auxRegion.Transform(bondRegionScaleMatrix);
-			auxRegion.Intersect(textRegion.GetBounds(grap));
+			auxRegion.Intersect(textRegion.GetBounds(graphics));
 			// The earlier point is kept when the rectangle does not overlap the bond at all.
-			if (!auxRegion.IsEmpty(grap))
+			if (!auxRegion.IsEmpty(graphics))
 			{
-				ClosestPoint = IntersectBondWithBound(auxRegion.GetBounds(grap), bondLine);
+				ClosestPoint = IntersectBondWithBound(auxRegion.GetBounds(graphics), bondLine);
 			}
 		}
-		grap.Dispose();
-		ctrol.Dispose();
+		graphics.Dispose();
+		control.Dispose();
 		return ClosestPoint;
 	}
 

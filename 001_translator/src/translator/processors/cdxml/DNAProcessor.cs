@@ -227,7 +227,7 @@ namespace translator.processors.cdxml
             {
                 string gradientId = Element.Id + j.ToString();
                 SplineConfiguration config = (SplineConfiguration)result[j];
-                bool answOIS;
+                bool useSecondCurveColor;
                 Color usedCurveColor ;
                 // Shapes in the second half form the second strand and are filled with the
                 // background colour, so the first strand's crossings can show through.
@@ -239,15 +239,15 @@ namespace translator.processors.cdxml
                     // crossings.
                     if (AlgebraicOperations.IsOdd(result.Count / 2))
                     {
-                        answOIS = AlgebraicOperations.IsOdd(j);
+                        useSecondCurveColor = AlgebraicOperations.IsOdd(j);
                     }
                     else
                     {
-                        answOIS = !AlgebraicOperations.IsOdd(j);
+                        useSecondCurveColor = !AlgebraicOperations.IsOdd(j);
                     }
                     if (dNACurveParameters.Count > 0)
                     {
-                        if (answOIS)
+                        if (useSecondCurveColor)
                         {
                             usedCurveColor = secondCurveColor;
                         }
@@ -270,15 +270,15 @@ namespace translator.processors.cdxml
 				{
 					if (AlgebraicOperations.IsOdd(result.Count / 2))
 					{
-						answOIS = !AlgebraicOperations.IsOdd(j + 1);
+						useSecondCurveColor = !AlgebraicOperations.IsOdd(j + 1);
 					}
 					else
 					{
-						answOIS = AlgebraicOperations.IsOdd(j);
+						useSecondCurveColor = AlgebraicOperations.IsOdd(j);
 					}
 					if (dNACurveParameters.Count > 0)
 					{
-						if (answOIS)
+						if (useSecondCurveColor)
 						{
 							usedCurveColor = secondCurveColor;
 						}

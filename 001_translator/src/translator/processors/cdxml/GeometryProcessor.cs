@@ -33,9 +33,9 @@ namespace translator.processors.cdxml
         private static double ANGSTROMS_PER_FIXED_LEN = 1.523;
 
         private double relationValue;
-        private Point rkOffset;
-        private Point rkNormal;
-        private Point rkDirection;
+        private Point basisCentroid;
+        private Point planeNormal;
+        private Point lineDirection;
         /// <summary>
         /// The low bounds start at MaxValue so that any position lowers them. The high bounds start
         /// at 0, so they stay 0 when every coordinate is negative.
@@ -177,14 +177,14 @@ namespace translator.processors.cdxml
                 }
 
                 SplineConfiguration plane = CreatePlane();
-                Point projection = PointToPlane(point, plane.Segments[0].BeginPoint, rkNormal);
+                Point projection = PointToPlane(point, plane.Segments[0].BeginPoint, planeNormal);
                 Point start = point.Substract(projection);
                 Point direction;
                 // When the projection lies within 1 unit of the origin, its direction is
                 // unreliable, so the reversed plane normal is used instead.
                 if (GeometricOperations.Distance(projection) < 1d)
                 {
-                    direction = rkNormal.ByScalar(-1d);
+                    direction = planeNormal.ByScalar(-1d);
                 }
                 else
                 {
@@ -260,18 +260,18 @@ namespace translator.processors.cdxml
         /// </summary>
         private SegmentConfiguration CreateLine()
         {
-            rkOffset = CalculateCentroidCenter();
-            rkDirection = new Vector(basisElementsPosition[basisElementsPosition.Count - 1].Substract(basisElementsPosition[0])).Normalize();
+            basisCentroid = CalculateCentroidCenter();
+            lineDirection = new Vector(basisElementsPosition[basisElementsPosition.Count - 1].Substract(basisElementsPosition[0])).Normalize();
             double low = 0d;
             double high = 0d;
             foreach (Point position in basisElementsPosition)
             {
-                double along = position.Substract(rkOffset).DotProduct(rkDirection);
+                double along = position.Substract(basisCentroid).DotProduct(lineDirection);
                 low = Math.Min(low, along);
                 high = Math.Max(high, along);
             }
             double inflate = (high - low) * LINE_INFLATE_FACTOR;
-            return new SegmentConfiguration(rkOffset.Add(rkDirection.ByScalar(low - inflate)), rkOffset.Add(rkDirection.ByScalar(high + inflate)));
+            return new SegmentConfiguration(basisCentroid.Add(lineDirection.ByScalar(low - inflate)), basisCentroid.Add(lineDirection.ByScalar(high + inflate)));
         }
 
         /// <summary>
@@ -280,10 +280,10 @@ namespace translator.processors.cdxml
         /// </summary>
         private SplineConfiguration CreatePlane()
         {
-            rkOffset = CalculateCentroidCenter();
+            basisCentroid = CalculateCentroidCenter();
             Point first = basisElementsPosition[0];
-            rkNormal = new Vector(GeometricOperations.CrossProduct(basisElementsPosition[1].Substract(first), basisElementsPosition[2].Substract(first))).Normalize();
-            return CalcCornersFromObjects(rkOffset, rkNormal);
+            planeNormal = new Vector(GeometricOperations.CrossProduct(basisElementsPosition[1].Substract(first), basisElementsPosition[2].Substract(first))).Normalize();
+            return CalcCornersFromObjects(basisCentroid, planeNormal);
         }
 
         /// <summary>

@@ -498,7 +498,7 @@ namespace translator.processors.cdxml
             int firstCurve = (int)(Convert.ToDouble(helixCurveParameters.Count) / Convert.ToDouble(2) + 0.5);
             // Trailing single splines read their parameter sets starting at half of firstCurve
             // (integer division), e.g. firstCurve 7 gives 3.
-            int tpC = firstCurve / 2;
+            int trailingCurveStart = firstCurve / 2;
 
             // Splines before index countTop and at or after splinesLength - countTop take one
             // curve parameter set each; splines in between are handled two at a time, so i is
@@ -582,8 +582,8 @@ namespace translator.processors.cdxml
                     else
                     {
                         // k starts at 0 and grows only in this branch, so the bottom single
-                        // splines take consecutive parameter sets from tpC.
-                        tempParameters = helixCurveParameters[tpC + k];
+                        // splines take consecutive parameter sets from trailingCurveStart.
+                        tempParameters = helixCurveParameters[trailingCurveStart + k];
                         k++;
                     }
                     String id = Element.Id + i;

@@ -59,15 +59,15 @@ namespace translator.processors.cdxml
                 {
                     translator.cdxml.CDXMLEnvironment env = ((translator.cdxml.CDXMLEnvironment)(object)(Environment));
                     translator.ParsedElement objectTagElement = this.Element;
-                    string sobj = objectTagElement.GetAttribute("BoundingBox");
-                    translator.utils.Rectangle intitalRectangle = ParseBoundingBox(sobj, objectTagElement);
-                    double wid = intitalRectangle.Right - intitalRectangle.Left;
+                    string boundingBoxText = objectTagElement.GetAttribute("BoundingBox");
+                    translator.utils.Rectangle initialRectangle = ParseBoundingBox(boundingBoxText, objectTagElement);
+                    double wid = initialRectangle.Right - initialRectangle.Left;
                     translator.utils.Rectangle newObjectRectangle = calculatingPosition.GetObjectTagPosition(wid);
                     string s = objectTagElement.GetAttribute("P");
                     translator.utils.Point p0 = ParseCoords(s, objectTagElement);
 
                     Point newPoint1 = new translator.utils.Point(newObjectRectangle.Left, newObjectRectangle.Top);
-                    Point newPoint2 = new translator.utils.Point(intitalRectangle.Left, intitalRectangle.Top);
+                    Point newPoint2 = new translator.utils.Point(initialRectangle.Left, initialRectangle.Top);
                     // The text anchor is moved by the same amount that the bounding box moves,
                     // from its stored top-left to the computed top-left, which keeps the anchor's
                     // offset inside the box.

@@ -546,9 +546,9 @@ namespace translator.processors.cdxml
 
 			GraphicsPath fontLayout = env.CreateTextLayout("A", 0, 0, labelFont.Name, 0,
 				Single.Parse(labelFont.Size), 0);
-			System.Drawing.RectangleF lFB = fontLayout.GetBounds();
+			System.Drawing.RectangleF layoutBounds = fontLayout.GetBounds();
 
-			fontHeight = lFB.Height;
+			fontHeight = layoutBounds.Height;
 
 			string spectrumString = Element.Value;
 			// Values are separated by spaces or newlines. Repeated separators yield empty tokens,

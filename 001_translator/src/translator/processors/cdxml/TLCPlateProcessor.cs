@@ -244,16 +244,16 @@ namespace translator.processors.cdxml {
 					this.myMaxHeight = Math.Min((this.myTlcPlateHeight * this.myOriginFraction + real * rf), (this.myTlcPlateHeight * this.mySolventFrontFraction + real * (1 - rf))) * 2;
 					// Tail may not reach further than the plate height below the spot.
 					this.myMaxTail = Math.Max((this.myTlcPlateHeight * this.myOriginFraction + real * rf) - mySpotHeight / 2, -this.myTlcPlateHeight);
-					Point traspose = GeometricOperations.Offset(laneCenter, this.myHeightAngle, deltaElutionY * rf);
+					Point spotCenter = GeometricOperations.Offset(laneCenter, this.myHeightAngle, deltaElutionY * rf);
 					if (!StringUtils.EqualsIgnoreCase("Image", spot.Name)) {
 						// no images
 						if ((!(mySpotTail == 0)) || Math.Abs(this.mySpotHeight - this.mySpotWidth) > 0.01) {
-							List<SplineConfiguration> spotConfigTransQty = this.GetSpotConfigurationTransformed(traspose, this.curveType);
+							List<SplineConfiguration> spotConfigTransQty = this.GetSpotConfigurationTransformed(spotCenter, this.curveType);
 							for (int spc = 0; spc < spotConfigTransQty.Count; spc++) {
 								laneList.Add(spotConfigTransQty[spc]);
 							}
 						} else {
-							List<EllipseConfiguration> spotConfigQty = this.GetSpotConfiguration(traspose, this.curveType);
+							List<EllipseConfiguration> spotConfigQty = this.GetSpotConfiguration(spotCenter, this.curveType);
 							for (int spc = 0; spc < spotConfigQty.Count; spc++) {
 								laneList.Add(spotConfigQty[spc]);
 							}
@@ -261,7 +261,7 @@ namespace translator.processors.cdxml {
 					} else {
 						// Image spots require at least one EmbeddedObject child; they are rotated
 						// with the plate angle.
-						ImageConfiguration spotConfigQty = this.GetImageConfiguration(spot.GetElements("EmbeddedObject")[0], this.myTlcPlateAngle, traspose, this.zOrder);
+						ImageConfiguration spotConfigQty = this.GetImageConfiguration(spot.GetElements("EmbeddedObject")[0], this.myTlcPlateAngle, spotCenter, this.zOrder);
 						laneList.Add(spotConfigQty);
 					}
 				} // end for each  spot
@@ -414,9 +414,9 @@ namespace translator.processors.cdxml {
 			listMyPoints.Add(listMyPoints[2]);
 			if (this.mySpotTail != 0) {
 				for (int i = 3; i <= 5; i++) {
-					Point trasposedPoint = GeometricOperations.Offset(listMyPoints[i], this.myTlcPlateAngle + Math.PI / 2, actualTail);
+					Point shiftedPoint = GeometricOperations.Offset(listMyPoints[i], this.myTlcPlateAngle + Math.PI / 2, actualTail);
 					listMyPoints.RemoveAt(i);
-					listMyPoints.Insert(i, trasposedPoint);
+					listMyPoints.Insert(i, shiftedPoint);
 				}
 				if (!isDoubled) {
 					// For a tail longer than half the spot height the points at 2 and 6 are pulled
@@ -426,12 +426,12 @@ namespace translator.processors.cdxml {
 						double tailProportional = 1 - ((-this.mySpotTail - this.mySpotHeight / 2) / (this.mySpotHeight / 2));
 						double distance = GeometricOperations.Distance(listMyPoints[2], listMyPoints[1]);
 						distance = distance * tailProportional;
-						Point trasposedPoint = GeometricOperations.Offset(listMyPoints[1], this.myTlcPlateAngle + Math.PI / 2, distance);
+						Point shiftedPoint = GeometricOperations.Offset(listMyPoints[1], this.myTlcPlateAngle + Math.PI / 2, distance);
 						listMyPoints.RemoveAt(2);
-						listMyPoints.Insert(2, trasposedPoint);
-						trasposedPoint = GeometricOperations.Offset(listMyPoints[7], this.myTlcPlateAngle + Math.PI / 2, distance);
+						listMyPoints.Insert(2, shiftedPoint);
+						shiftedPoint = GeometricOperations.Offset(listMyPoints[7], this.myTlcPlateAngle + Math.PI / 2, distance);
 						listMyPoints.RemoveAt(6);
-						listMyPoints.Insert(6, trasposedPoint);
+						listMyPoints.Insert(6, shiftedPoint);
 					}
 				}
 			}
