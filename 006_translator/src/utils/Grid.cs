@@ -47,8 +47,8 @@ namespace translator.utils
             tempGridSection.AddPoint(point, id);
             if (lastPoint != null)
             {
-                int lastBeginX = (int)myLastBeginsX[id];
-                int lastBeginY = (int)myLastBeginsY[id];
+                int lastBeginX = myLastBeginsX[id];
+                int lastBeginY = myLastBeginsY[id];
                 Line segment = new Line(id, lastPoint, point);
                 tempGridSection.AddLine(segment);
                 if (tempGridSection.BeginX != lastBeginX || !(tempGridSection.BeginY == lastBeginY))

@@ -92,9 +92,9 @@ namespace translator.utils
             foreach (string key in myEnds.Keys)
             {
                 Point end = myEnds[key];
-                double myBeginWidth = (double)myBeginWidths[key];
-                double myEndWidth = (double)myEndWidths[key];
-                GeometricLine aSegment = new GeometricLine(key, new Point(myCenter.X, myCenter.Y), new Point(end.X, end.Y), myBeginWidth, myEndWidth);
+                double beginWidth = myBeginWidths[key];
+                double endWidth = myEndWidths[key];
+                GeometricLine aSegment = new GeometricLine(key, new Point(myCenter.X, myCenter.Y), new Point(end.X, end.Y), beginWidth, endWidth);
                 serie.Add(aSegment);
             }
             // The sort orders the strokes by GeometricLine's own comparison. Each stroke is then
@@ -123,7 +123,7 @@ namespace translator.utils
                     pointResults.Add(intersectionPoint);
                 }
 
-                int i = (int)0;
+                int i = 0;
                 GeometricLine previousGeometricLine = serie[serie.Count - 1];
                 foreach (GeometricLine geomLine in serie)
                 {
@@ -137,7 +137,7 @@ namespace translator.utils
                         if (System.Math.Abs(previousGeometricLine.Slope - geomLine.Slope) < CD_TAN_10)
                         {
                             // tan10°
-                            pointResults[(int)i].IsOmited = true;
+                            pointResults[i].IsOmited = true;
                         }
                     }
                     else
@@ -145,7 +145,7 @@ namespace translator.utils
                         //  Streak without creysing or receding
                         if (System.Math.Abs(previousGeometricLine.Slope - geomLine.Slope) < MINIMAL_SLOPE_DIFFERENCE)
                         {
-                            pointResults[(int)i].IsOmited = true;
+                            pointResults[i].IsOmited = true;
                         }
                     }
 

@@ -124,7 +124,7 @@ namespace translator.utils
 		/// </summary>
 		public Point Offset(Vector vector)
 		{
-			return Add(vector as Point);
+			return Add(vector);
 		}
 
 		/// <summary>

@@ -28,22 +28,22 @@ namespace translator.graphics.shapes
         /// </summary>
         public override BoundingBox GetBoundingBox()
         {
-            GraphicsPath myPath = new GraphicsPath(FillMode.Winding);
+            GraphicsPath path = new GraphicsPath(FillMode.Winding);
             PointF point = new PointF((float)(Center.X - myRadiusX), (float)(Center.Y - myRadiusY));
             // The rectangle's top-left corner is the center less each radius, so the traced ellipse
             // spans from Center minus to Center plus each radius.
-            myPath.AddEllipse(new RectangleF(point, new SizeF((float)myRadiusX * 2,(float)myRadiusY * 2)));
+            path.AddEllipse(new RectangleF(point, new SizeF((float)myRadiusX * 2,(float)myRadiusY * 2)));
 
-            Matrix myMatrix = new Matrix();
+            Matrix matrix = new Matrix();
             // Matrix.RotateAt takes degrees, so the stored angle is passed in as is, turning about
             // the center.
-            myMatrix.RotateAt((float)myRotationAngle, new PointF((float)Center.X, (float)Center.Y));
-            myPath.Transform(myMatrix);
+            matrix.RotateAt((float)myRotationAngle, new PointF((float)Center.X, (float)Center.Y));
+            path.Transform(matrix);
 
-            RectangleF myBounds = myPath.GetBounds();
+            RectangleF bounds = path.GetBounds();
             // Example: path bounds at (10, 20), size 40 by 30, stroke 2 give a box at (8, 18),
             // size 44 by 34.
-            return new BoundingBox(new translator.utils.Point(myBounds.X - StrokeWidth, myBounds.Y - StrokeWidth), myBounds.Width + (StrokeWidth * 2), myBounds.Height + (StrokeWidth * 2));
+            return new BoundingBox(new translator.utils.Point(bounds.X - StrokeWidth, bounds.Y - StrokeWidth), bounds.Width + (StrokeWidth * 2), bounds.Height + (StrokeWidth * 2));
         }
 
         public translator.utils.Point Center

@@ -38,7 +38,7 @@ namespace translator.processors.cdxml
 				{
 					humpLobeA.StrokeWidth = lineWidth;
 					humpLobeA.IsShaded = true;					
-					humpLobeA.ConfigurationGradient = RadialGradient.GetOvalGradient((Element as ParsedObject<ParsedElement>).Id, Color);
+					humpLobeA.ConfigurationGradient = RadialGradient.GetOvalGradient(Element.Id, Color);
 				}
 				else
 				{
@@ -64,7 +64,7 @@ namespace translator.processors.cdxml
 				{
 					humpLobeB.StrokeWidth = lineWidth;
 					humpLobeB.IsShaded = true;					
-					humpLobeB.ConfigurationGradient = RadialGradient.GetOvalGradient((Element as ParsedObject<ParsedElement>).Id, Color);
+					humpLobeB.ConfigurationGradient = RadialGradient.GetOvalGradient(Element.Id, Color);
 				}
 				else
 				{
@@ -85,12 +85,12 @@ namespace translator.processors.cdxml
 			humpLobeB.ZOrder = zOrder;
 			
 			// Both lobes take the element's id, so the two parts of one orbital share a single id.
-			humpLobeA.Id = (element as ParsedObject<ParsedElement>).Id;
-			humpLobeB.Id = (element as ParsedObject<ParsedElement>).Id;			
+			humpLobeA.Id = element.Id;
+			humpLobeB.Id = element.Id;			
 			
 			CompositeShapeConfiguration resultingConfiguration =
 				new CompositeShapeConfiguration(
-					"Orbital" + (element as ParsedObject<ParsedElement>).Id,
+					"Orbital" + element.Id,
 					new List<IShapeBuilderConfiguration>());
 			
 			resultingConfiguration.AddConfiguration(humpLobeA);

@@ -30,7 +30,7 @@ namespace translator.processors.cdxml {
             SplineConfiguration splineCfg = null;
             List<IShapeBuilderConfiguration> configs =
                 new List<IShapeBuilderConfiguration>();
-            ParsedElement el = Element as ParsedElement;
+            ParsedElement el = Element;
 
             splineCfg = new SplineConfiguration(RectanglePoints, true);
 

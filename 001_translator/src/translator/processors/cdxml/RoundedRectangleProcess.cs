@@ -97,7 +97,7 @@ namespace translator.processors.cdxml {
             List<IShapeBuilderConfiguration> configs =
                 new List<IShapeBuilderConfiguration>();
             List<SegmentConfiguration> roundedSplines;
-            ParsedElement el = Element as ParsedElement;
+            ParsedElement el = Element;
             // This cast yields null outside a CDXML environment, and the shadow branch then fails
             // when it calls into it.
             CDXMLEnvironment cdxml = Environment as CDXMLEnvironment;

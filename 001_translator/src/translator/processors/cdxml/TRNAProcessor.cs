@@ -100,7 +100,7 @@ namespace translator.processors.cdxml {
 				posbg.IsFill = false;
 				posbg.IsShaded = Shaded;
 				// Shading replaces the fill with a radial gradient faded from the shape color.
-				posbg.ConfigurationGradient = (translator.graphics.gradients.Gradient)RadialGradient.GetOvalGradient(this.Element.Id, Color.FadeRGB(this.Color, this.fadePercent));
+				posbg.ConfigurationGradient = RadialGradient.GetOvalGradient(this.Element.Id, Color.FadeRGB(this.Color, this.fadePercent));
 			}
 			return shapeConfigurationList;
 		}
