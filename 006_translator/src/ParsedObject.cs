@@ -244,10 +244,8 @@ namespace translator
         /// </returns>
         public int CompareTo(ParsedObject<P> o)
         {
-            // Z-orders are compared directly, without subtraction.
-            int result = this.myZOrder.CompareTo(o.myZOrder);
-            // Equal z-orders compare as equal.
-            return result;
+            // Z-orders are compared directly, without subtraction; equal z-orders compare as equal.
+            return this.myZOrder.CompareTo(o.myZOrder);
         }
 
         #endregion

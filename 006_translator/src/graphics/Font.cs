@@ -162,8 +162,7 @@ namespace translator.graphics
             double descentPixel = CalculateDescentPixel(fontFamily, size);
             double lineSpacingPixel = CalculateLineSpacingPixel(fontFamily, size);
             double overlap = lineSpacingPixel - ascentPixel - descentPixel;
-            double returnValue = ascentPixel + descentPixel - overlap * 3;
-            return returnValue;
+            return ascentPixel + descentPixel - overlap * 3;
         }
 
         public static double CalculateAscentPixel(FontFamily fontFamily, double size)
@@ -171,23 +170,19 @@ namespace translator.graphics
             // The metrics are read for the regular style.
             // Each metric is scaled from design units to pixels by size divided by the em height.
             double ascentEM = fontFamily.GetCellAscent(FontStyle.Regular);
-            double returnValue = ((size * ascentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
-            return returnValue;
+            return ((size * ascentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
         }
 
         public static double CalculateDescentPixel(FontFamily fontFamily, double size)
         {
             double descentEM = fontFamily.GetCellDescent(FontStyle.Regular);
-            double returnValue = ((size * descentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
-
-            return returnValue;
+            return ((size * descentEM) / fontFamily.GetEmHeight(FontStyle.Regular));
         }
 
         public static double CalculateLineSpacingPixel(FontFamily fontFamily, double size)
         {
             double lineSpacingEM = fontFamily.GetLineSpacing(FontStyle.Regular);
-            double returnValue = ((size * lineSpacingEM) / fontFamily.GetEmHeight(FontStyle.Regular));
-            return returnValue;
+            return ((size * lineSpacingEM) / fontFamily.GetEmHeight(FontStyle.Regular));
         }
 
         /// <summary>
@@ -196,10 +191,9 @@ namespace translator.graphics
         /// </summary>
         public static double CalculateLeadingPixel(FontFamily fontFamily, double size)
         {
-            double returnValue = CalculateLineSpacingPixel(fontFamily, size) 
+            return CalculateLineSpacingPixel(fontFamily, size) 
                                  - CalculateAscentPixel(fontFamily, size)
                                  - CalculateDescentPixel(fontFamily, size);
-            return returnValue;
         }
         /// <summary>
         /// Compares name, character set and size as strings, not style. It throws if any of them is

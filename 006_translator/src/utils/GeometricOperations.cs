@@ -38,15 +38,13 @@ namespace translator.utils
 		
 		public static double DegreesToRadians(double angleInDegrees)
 		{
-			double result= angleInDegrees * VALUE_RADIANS;
-			return result;
+			return angleInDegrees * VALUE_RADIANS;
 		}
 		
 		
 		public static double RadiansToDegrees(double angleInRadians)
 		{
-			double result= angleInRadians * VALUE_DEGREES;
-			return result;
+			return angleInRadians * VALUE_DEGREES;
 		}
 		
 		public static double Angle(Line segment)
@@ -215,8 +213,7 @@ namespace translator.utils
 		
 		public static Point Intersection(Point beginSegment1, Point endSegment1, Point beginSegment2, Point endSegment2)
 		{
-			Point result = Intersection(beginSegment1.X, beginSegment1.Y, endSegment1.X, endSegment1.Y, beginSegment2.X, beginSegment2.Y, endSegment2.X, endSegment2.Y);
-			return result;
+			return Intersection(beginSegment1.X, beginSegment1.Y, endSegment1.X, endSegment1.Y, beginSegment2.X, beginSegment2.Y, endSegment2.X, endSegment2.Y);
 		}
 		
 		/// <summary>
@@ -241,8 +238,7 @@ namespace translator.utils
 		
 		public static Point ForceIntersection(Point beginSegment1, Point endSegment1, Point beginSegment2, Point endSegment2)
 		{
-			Point result = ForceIntersection(beginSegment1.X, beginSegment1.Y, endSegment1.X, endSegment1.Y, beginSegment2.X, beginSegment2.Y, endSegment2.X, endSegment2.Y);
-			return result;
+			return ForceIntersection(beginSegment1.X, beginSegment1.Y, endSegment1.X, endSegment1.Y, beginSegment2.X, beginSegment2.Y, endSegment2.X, endSegment2.Y);
 		}
 		
 		
@@ -320,8 +316,7 @@ namespace translator.utils
 		{
 			// Positive, negative or zero as the external point lies on one side of begin->end, the
 			// other side, or on the line.
-			double result = (xBegin - xExternalPoint) * (yEnd - yExternalPoint) - (xEnd - xExternalPoint) * (yBegin - yExternalPoint);
-			return result;
+			return (xBegin - xExternalPoint) * (yEnd - yExternalPoint) - (xEnd - xExternalPoint) * (yBegin - yExternalPoint);
 		}
 		
 		/// <summary>
