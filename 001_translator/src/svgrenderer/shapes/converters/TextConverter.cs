@@ -223,7 +223,7 @@ namespace svgrenderer.shapes.converters
                     // Subscripts move down by a quarter of the ascent and superscripts up by 0.45
                     // of it, both drawn at 75 percent of the size. For an ascent of 12 and size
                     // 10, a subscript gets dy=+3 at size 7.5.
-                    yPos = f.AscentPixel * 0.25;
+                    yPos = f.AscentPixel * translator.graphics.Font.BASE_LINE_SUBSCRIPT_PERCENT;
                         fontSize *= FONT_SIZE_PERCENT;
                         if (element.HasAttribute("dy"))
                         {
@@ -240,7 +240,7 @@ namespace svgrenderer.shapes.converters
                     }
                     if (style.IsSuperscript())
                     {
-                        yPos = f.AscentPixel * 0.45;
+                        yPos = f.AscentPixel * translator.graphics.Font.BASE_LINE_SUPERSCRIPT_PERCENT;
                         fontSize *= FONT_SIZE_PERCENT;
                         if (element.HasAttribute("dy"))
                         {

@@ -153,7 +153,7 @@ namespace translator.processors.cdxml
                 if (Element.HasAttribute("FadePercent"))
                 {
                     // Stored fades are tenths of the attribute value, e.g. 75 becomes 7.
-                    fadePercent = Int32.Parse(Element.GetAttribute("FadePercent")) / 10;
+                    fadePercent = Int32.Parse(Element.GetAttribute("FadePercent")) / FADE_PERCENT_SCALE_FACTOR;
                 }
 
                 if (Element.HasAttribute("FillType"))
@@ -300,7 +300,7 @@ namespace translator.processors.cdxml
                     if (curveElement.HasAttribute("FadePercent"))
                     {
                         curveParameters.Faded = true;
-                        curveParameters.FadePercent = Int32.Parse(curveElement.GetAttribute("FadePercent")) / 10;
+                        curveParameters.FadePercent = Int32.Parse(curveElement.GetAttribute("FadePercent")) / FADE_PERCENT_SCALE_FACTOR;
                     }
                 }
             }
