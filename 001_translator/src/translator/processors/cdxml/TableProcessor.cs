@@ -339,7 +339,7 @@
 				/// <summary>
 				/// Dicke der Ecklinie. Wird beim Zeichen der Ecklinien addiert,
 				/// um ein korrektes Anstückeln an die Ecke zu gewährleisten.
-				/// Standard ist 1 (laut CDML-Datei).
+				/// Standard ist 1 (laut CDXML-Datei).
 				/// </summary>
 				public double StrokeWidth
 				{
