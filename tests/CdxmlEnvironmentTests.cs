@@ -209,5 +209,19 @@ namespace Tests
             Assert.Equal(40 + 4.05, outline.Min(p => p.Y), 6);
             Assert.Equal(40, OutlinePoints(Process(elements["11"])).Min(p => p.Y), 6);
         }
+
+        [Fact]
+        public void AWavyBondUnderADativeBondLeavesAGapUnderIt()
+        {
+            Dictionary<string, ParsedElement> elements = Parse(
+                "<n id=\"1\" p=\"40 60\"/><n id=\"2\" p=\"70 60\"/><n id=\"3\" p=\"55 45\"/><n id=\"4\" p=\"55 75\"/>" +
+                "<b id=\"10\" Z=\"5\" B=\"1\" E=\"2\" Display=\"Wavy\" CrossingBonds=\"11\"/>" +
+                "<b id=\"11\" Z=\"6\" B=\"3\" E=\"4\" Order=\"dative\" CrossingBonds=\"10\"/>");
+
+            // The dative bond counts as one line, so the wave is cut in two pieces round x = 55.
+            List<IShapeBuilderConfiguration> pieces = ((CompositeShapeConfiguration)Process(elements["10"])).Configurations;
+            Assert.Equal(2, pieces.Count);
+            Assert.DoesNotContain(pieces.Cast<SplineConfiguration>().SelectMany(s => s.Segments), s => Math.Abs(s.BeginPoint.X - 55) < 1 || Math.Abs(s.EndPoint.X - 55) < 1);
+        }
 }
 }

@@ -80,9 +80,9 @@ namespace translator.processors.cdxml
 				Point endLeftJoin=new Point(cdxMLEnvironment.GetOverlapJoinPointLeft1(crossBond.Id));
 				Point endRightJoin=new Point(cdxMLEnvironment.GetOverlapJoinPointRight1(crossBond.Id));
 				
-				// Order is parsed with the current culture, so a missing Order attribute or a
-				// non-numeric value throws here and stops processing of the whole wavy bond.
-				double order=Double.Parse(crossBond.GetAttribute("Order"));
+				// An order that is no number, such as dative, counts as a single bond.
+				double order;
+				Double.TryParse(crossBond.GetAttribute("Order"),out order);
 				//if is a double a more bond apply the offset to the join left and right points
 				if (order>1)
 				{
