@@ -360,5 +360,19 @@ namespace Tests
             ParsedPage second = (ParsedPage)parser.Structure.GetElements()[1];
             Assert.Equal(new[] { 1, 0, 0 }, new[] { first, cell, second }.Select(page => page.Elements.Count(e => e.Id == "30")));
         }
+
+        [Fact]
+        public void ACurvedArrowWithoutItsTailPointEndsWhereItsAngularSizeTakesIt()
+        {
+            // A head at (210,80) turned by -150 degrees about (190,80) ends at (172.68,70), so
+            // leaving that tail point out must draw the same arrow, its tail head included.
+            string arrow = "<arrow id=\"3\" BoundingBox=\"170 60 210 100\" Z=\"2\" FillType=\"None\" ArrowheadHead=\"Full\" ArrowheadTail=\"Full\" " +
+                "ArrowheadType=\"Solid\" HeadSize=\"1000\" ArrowheadCenterSize=\"875\" ArrowheadWidth=\"250\" Head3D=\"210 80 0\" {0}" +
+                "Center3D=\"190 80 0\" MajorAxisEnd3D=\"210 80 0\" MinorAxisEnd3D=\"190 100 0\" AngularSize=\"-150\"/>";
+            List<Point> given = Parts(ProcessOne(string.Format(arrow, "Tail3D=\"172.68 70 0\" "), "3Arrow")).OfType<SplineConfiguration>().SelectMany(Ends).ToList();
+            List<Point> worked = Parts(ProcessOne(string.Format(arrow, ""), "3Arrow")).OfType<SplineConfiguration>().SelectMany(Ends).ToList();
+            Assert.Equal(given.Count, worked.Count);
+            Assert.All(given.Zip(worked, (a, b) => new[] { a, b }), pair => AssertNear(pair[0], pair[1], 0.01));
+        }
 }
 }

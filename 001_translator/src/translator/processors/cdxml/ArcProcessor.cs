@@ -952,7 +952,7 @@ namespace translator.processors.cdxml {
 		private Point CalculateArrowEnd(Point arrowStart, Point arrowCenter, double angularSize) {
 			double startAngle = GeometricOperations.Angle(arrowCenter, arrowStart);
 			double radius = GeometricOperations.Distance(arrowCenter, arrowStart);
-			double endAngle = startAngle + angularSize;
+			double endAngle = startAngle + GeometricOperations.DegreesToRadians(angularSize);
 			return GeometricOperations.Offset(arrowCenter, endAngle, radius);
 		}
 
