@@ -223,5 +223,21 @@ namespace Tests
             Assert.Equal(2, pieces.Count);
             Assert.DoesNotContain(pieces.Cast<SplineConfiguration>().SelectMany(s => s.Segments), s => Math.Abs(s.BeginPoint.X - 55) < 1 || Math.Abs(s.EndPoint.X - 55) < 1);
         }
+
+        [Fact]
+        public void AFarCornerAtAnAtomIsSquaredOffAndTheNearOnesStayMitred()
+        {
+            // At atom 2 two long bonds 5 degrees apart meet 0.3 / sin 2.5 = 6.9 away, farther
+            // than the short bond down the page is long; the short bond keeps both its mitres.
+            Parse("<n id=\"1\" p=\"64 50\"/><n id=\"2\" p=\"50 50\"/><n id=\"3\" p=\"63.94673 48.77981\"/><n id=\"4\" p=\"50 55\"/>" +
+                "<b id=\"10\" B=\"2\" E=\"1\"/><b id=\"11\" B=\"2\" E=\"3\"/><b id=\"12\" B=\"2\" E=\"4\"/>");
+
+            Point atom = new Point(50, 50);
+            JoinPointResult shortBond = Environment.GetBondJoinPointBeginResults("12");
+            double[] corners = { GeometricOperations.Distance(atom, shortBond.Left), GeometricOperations.Distance(atom, shortBond.Right) };
+            Assert.Equal(0.3 / Math.Sin(95 * Math.PI / 360), corners.Min(), 3);
+            Assert.Equal(0.3 / Math.Sin(Math.PI / 4), corners.Max(), 3);
+            Assert.All(new[] { "10", "11" }, id => Assert.True(GeometricOperations.Distance(atom, Environment.GetBondJoinPointBeginResults(id).Right) < 1));
+        }
 }
 }

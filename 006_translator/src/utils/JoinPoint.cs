@@ -149,16 +149,15 @@ namespace translator.utils
                         }
                     }
 
-                    // The index i is used inside this loop, so this marks the current corner
-                    // rather than each point, and only when some corner lies farther from the
-                    // center than the stroke is long.
+                    // A corner that lies farther from the center than the stroke is long is
+                    // marked omitted.
                     foreach (Point point in pointResults)
                     {
                         double distResult = GeometricOperations.Distance(geomLine.Begin, geomLine.End);
                         double distPointGrEnd = GeometricOperations.Distance(myCenter, point);
                         if (distPointGrEnd > distResult)
                         {
-                            pointResults[i].IsOmited = true;
+                            point.IsOmited = true;
                         }
 
                     }
