@@ -239,5 +239,15 @@ namespace Tests
             Assert.Equal(0.3 / Math.Sin(Math.PI / 4), corners.Max(), 3);
             Assert.All(new[] { "10", "11" }, id => Assert.True(GeometricOperations.Distance(atom, Environment.GetBondJoinPointBeginResults(id).Right) < 1));
         }
+
+        [Fact]
+        public void AVariableAttachmentIsAnAsteriskOverADotTwoLineWidthsAcross()
+        {
+            CompositeShapeConfiguration attachment = (CompositeShapeConfiguration)Process(Parse("<n id=\"1\" p=\"60 40\" NodeType=\"VariableAttachment\"/>")["1"]);
+            CircleConfiguration dot = attachment.Configurations.OfType<CircleConfiguration>().Single();
+            AssertNear(new Point(60, 40), dot.Center);
+            Assert.Equal(0.6, dot.Radius, 6);
+            Assert.Equal(3, attachment.Configurations.OfType<SegmentConfiguration>().Count());
+        }
 }
 }

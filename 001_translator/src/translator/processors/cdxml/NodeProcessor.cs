@@ -338,7 +338,7 @@ namespace translator.processors.cdxml
 				{
 					// Only a variable attachment gets a filled centre dot under the asterisk.
 					double fillCircleDiameter = lineWidth * 2;
-					CircleConfiguration shapeGeneratorConfig = new CircleConfiguration(this.position, fillCircleDiameter);
+					CircleConfiguration shapeGeneratorConfig = new CircleConfiguration(this.position, fillCircleDiameter / 2);
 					shapeGeneratorConfig.IsFill = true;
 					shapeGeneratorConfig.StrokeWidth = 0;
 					
